@@ -1,0 +1,30 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.SocialPlatforms;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// Selection state of a selectable entry; Locked entries must not be shown.
+/// </summary>
+public enum SelectType
+{
+    None,//無
+    Selected,//被選
+    UnSelect,//未被選
+    Locked,//保護，不可被顯示
+}
+
+public delegate void LeaderboardLoad();
+/// <summary>
+/// Callback after a leaderboard upload; the flag reports the outcome.
+/// </summary>
+public delegate void UploadLeaderboard(bool isbool);
+public delegate void UploadAchievement(bool isbool);
+
+public enum Tables
+{
+    Plane,
+    Achievement,
+    Reward,
+    Bullet,
+}
