@@ -1,6 +1,4 @@
 using UnityEngine;
-using UnityEngine.SceneManagement;
-using GameData;
 using UnityEngine.UI;
 using System;
 

@@ -1,4 +1,3 @@
-using GameData;
 using UnityEngine;
 using UnityEngine.SocialPlatforms;
 /// <summary>
@@ -242,6 +241,4 @@ public class GameCenterManager
         }
     }
 }
-public delegate void UploadLeaderboard(bool isbool);
-public delegate void UploadAchievement(bool isbool);
 public delegate void GameCenterSign(bool isSigned);

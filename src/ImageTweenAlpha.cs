@@ -89,9 +89,9 @@ public class ImageTweenAlpha : UGUITweener {
 	/// Start the tweening operation.
 	/// </summary>
 
-	static public TweenAlpha Begin (GameObject go, float duration, float alpha, float delay = 0f)
+	static public ImageTweenAlpha Begin (GameObject go, float duration, float alpha, float delay = 0f)
     {
-		TweenAlpha comp = UGUITweener.Begin<TweenAlpha>(go, duration, delay);
+		ImageTweenAlpha comp = UGUITweener.Begin<ImageTweenAlpha>(go, duration, delay);
 		comp.from = comp.value;
 		comp.to = alpha;
 

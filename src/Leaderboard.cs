@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SocialPlatforms;
-using UnityEngine.SceneManagement;
 
 /// <summary>
 /// Selection state of a selectable entry; Locked entries must not be shown.

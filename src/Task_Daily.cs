@@ -6,11 +6,6 @@ using System.Collections.Generic;
 /// NeverClear progress is saved to PlayerPrefs and kept between games, while RoundClear progress is
 /// reset to 0 by ClearRecord.
 /// </summary>
-public enum TaskClearType
-{
-    NeverClear,//普通任务本轮游戏，之前的任务成就依照天数累加（通过上一个id判断）
-    RoundClear,//每轮成就
-}
 public abstract class ATask_Daily : ITask
 {
     protected int taskId = 0;

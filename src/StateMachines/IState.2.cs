@@ -5,7 +5,7 @@ namespace StateMachines
     /// Contract for one state of a StateMachine, which calls Enter, then Update each frame, then
     /// Exit.
     /// </summary>
-    public interface IState
+    public partial interface IState
     {
         #region 下一個Transition
         /// <summary>

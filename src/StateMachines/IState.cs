@@ -2,14 +2,9 @@ using UnityEngine;
 
 namespace StateMachines
 {
-    public interface IState
+    public partial interface IState
     {
-        IState NexState { get; }
-        void EnterState(StateMachine stateMachine);
-        void EnterState(IState lastState, StateMachine stateMachine);
         void InitState();
-        void UpdateState(float deltaTime);
-        void ExitState();
     }
 
     internal abstract class AState : IState

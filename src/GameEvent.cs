@@ -1,0 +1,6 @@
+/// <summary>
+/// Game callbacks with no, one or two arguments.
+/// </summary>
+public delegate void GameEvent();
+public delegate void GameEvent<T>(T arg);
+public delegate void GameEvent<T1, T2>(T1 arg1, T2 arg2);

@@ -1,0 +1,14 @@
+// Stand-in for the Unity engine: RectOffset, the four edge offsets of a layout's padding.
+using System;
+
+namespace UnityEngine
+{
+    [Serializable]
+    public class RectOffset
+    {
+        public int left;
+        public int right;
+        public int top;
+        public int bottom;
+    }
+}
