@@ -18,6 +18,7 @@ public class ApplicatinMain : MonoBehaviour
         // This is overwritten on every launch, so it holds the time of the current start.
         GameSave.Instance().FirstStartTime = DateTime.Now;
 
+        GameCenterManager.Instance.SetGameCenterInitCallBack(GameCenterSignBack);
         stateMachine = new StateMachines.StateMachine();
         // The game flow begins in the load state and is advanced each frame from Update.
         stateMachine.StartStateMachine(new StateMachines.State_Load());

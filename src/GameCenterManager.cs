@@ -70,6 +70,7 @@ public class GameCenterManager
 
     void Init()
     {
+        Social.localUser.Authenticate(HandleAuthenticated);
     }
 
     /// <summary>
@@ -159,6 +160,7 @@ public class GameCenterManager
         uploadScoreCallback = UploadCallback;
         if (Social.localUser.authenticated)
         {
+            Social.ReportScore(Score, LeaderboardId, HandleScoreReported);
         }
         else
         {

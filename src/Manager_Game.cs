@@ -89,6 +89,7 @@ public class Manager_Game : MonoBehaviour
         Player = Manager_Player.Instance.Creat(GameSave.Instance().CurrentPlaneID, reBornPosition, Vector3.zero);
         Player.Movement.Init();
         rebornRecord = true;
+        Manager_DailyTask.Instance().UpdateManagerTask(new Event_RebornOnce(1));
         this.manager_Scene.InitScene();
         Player.StartWuDi();
     }

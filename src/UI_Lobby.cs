@@ -120,6 +120,7 @@ internal class UI_Lobby : UI_Base
     }
     private void OnRankBtnClick()
     {
+        GameCenterManager.Instance.ShowLeaderboardUI();
     }
     private void OnHelpBtnClick()
     {

@@ -28,6 +28,7 @@ namespace StateMachines.Game
         public override void InitState()
         {
             Manager_Game.Instance.RoundStart();
+            Manager_DailyTask.Instance().RoundClear();
             // This works from inside InitState because the machine makes this the current state
             // before entering it.
             stateMachine.ChangeState(this);
