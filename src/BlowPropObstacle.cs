@@ -35,15 +35,14 @@ public class BlowPropObstacle : PropObstacle
             foreach (RaycastHit hit in hits)
             {
                 var temp = hit.collider.GetComponentInParent<PropObstacle>();
-                if (temp && temp != this)
+                if (temp && temp != this && temp.NumValue > 0)
                 {
                     // Maximum damage drops any positive number to zero or below, breaking each
                     // nearby obstacle; a nearby bomb chains its own blast.
                     new HitObstacle(int.MaxValue).DoAction(temp);
                 }
             }
-            // Set after the loop, so a chained blast cannot reach this bomb again since this is
-            // excluded.
+            // A chained blast cannot reach this bomb again, since its number is already spent.
             used = true;
         }
     }

@@ -37,11 +37,10 @@ public class PropObstacle : AEntity, IActionTarget
                     // The remaining value is added on breaking; with Reaction's per-hit score, a
                     // full break scores the starting number once.
                     GameSave.Instance().Score += numValue;
+                    numValue = value;
                     OnObstacleDestroy();
                     DestroyEntity();
                 }
-                // Assigned after DestroyEntity, so the entity is pooled before holding its final
-                // value.
                 numValue = value;
             }
         }

@@ -270,5 +270,6 @@ internal class UI_Choice : UI_Base
                 childToggles[i].isOn = true;
             }
         }
+        isClickAline = true;
     }
 }

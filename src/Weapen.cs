@@ -203,11 +203,11 @@ public class Weapen : MonoBehaviour
     }
 	void ItemCoolDown()
 	{
-		if (IsSpeedUp)
+		if (SpeedUpDealy > -2)
 		{
 			SpeedUpDealy-=Time.deltaTime;
 		}
-		if (IsPowerUp)
+		if (PowerUpDealy > -2)
 		{
 			PowerUpDealy-=Time.deltaTime;
 		}

@@ -1,0 +1,377 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+public class RoundTests
+{
+    static Player Plane => Manager_Game.Instance.Player;
+
+    static int Score => GameSave.Instance().Score;
+
+    static Manager_Scene Scene => Manager_Game.Instance.manager_Scene;
+
+    static Transform Line(int cell) => Scene.aseet[cell].transform;
+
+    static int TaskValue(int id) => ((ATask_Daily)Manager_DailyTask.Instance().GetTaskList()[id]).GetNowEvent().EventValue;
+
+    static void WaitUntil(Func<bool> done)
+    {
+        for (int i = 0; i < 600 && !done(); i++)
+        {
+            GameRun.Do("wait 0.1");
+        }
+        Assert.True(done());
+    }
+
+    /// <summary> Drags the steering so the plane heads for (x, y). </summary>
+    static void Steer(float x, float y)
+    {
+        float pixels = Screen.width / (2 * GameDefine.ControllerSensibility);
+        float dx = (Mathf.Clamp(x / 6, -1, 1) - Joystick.Instance.GetMoveHorizontal()) * pixels;
+        float dy = (Mathf.Clamp(y / 7, -1, 1) - Joystick.Instance.GetMoveVertical()) * pixels * Screen.height / Screen.width;
+        GameRun.Do(FormattableString.Invariant($"drag {dx} {dy}"), "wait 0.5");
+    }
+
+    static void Near(Vector3 expected, Vector3 actual)
+    {
+        Assert.True((expected - actual).magnitude < 0.05f, actual.ToString());
+    }
+
+    static Vector3 Across(Vector3 p) => new Vector3(p.x, p.y, 0);
+
+    static PropObstacle[] Blocks(Component line) => line.GetComponentsInChildren<PropObstacle>();
+
+    static PropObstacle[] Numbered(Component line) => Blocks(line).Where(b => !(b is BlockDead)).ToArray();
+
+    static SceneLinePart NewLine(float width = 15)
+    {
+        SceneLinePart line = UnityEngine.Object.Instantiate(Template(), Scene.transform);
+        line.size = new Vector3(width, width < 20 ? 19 : 34, 300);
+        return line;
+    }
+
+    static SceneLinePart Template() => Scene.transform.Find("Line").GetComponent<SceneLinePart>();
+
+    /// <summary> A block made as SceneLinePart makes it, from its prefab field (block, item, blow or deadBlock). </summary>
+    static T Spawn<T>(string prefab, Transform line, Vector3 position, int number = 0) where T : PropObstacle
+    {
+        AEntity template = (AEntity)typeof(SceneLinePart).GetField(prefab, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Template());
+        T block = (T)Manager_SceneObjects.Instance.Creat(template, line, position, Vector3.zero);
+        if (number > 0)
+        {
+            block.SetNumber(number);
+        }
+        return block;
+    }
+
+    /// <summary> Job 6: lines stream ahead, the plane speeds up, drags steer it within ±6 / ±7, camera and hue follow. </summary>
+    [Fact]
+    public void ARoundFliesThroughStreamedLinesAndSteersWithinTheBox()
+    {
+        GameRun.Start();
+        string screen = GameRun.Do("tap btn_Start", "wait 1", "screen").Replace("\r", "");
+        Assert.Contains("UI_Sight\nUI_Game\n  Score: 0\n", screen);
+        Assert.Contains("NewLine ：2 ", GameRun.Log);
+        Assert.All(Blocks(Line(0)), b => Assert.True(Across(b.transform.position).magnitude < 8 && Mathf.Abs(b.transform.position.z - 245) <= 5));
+        Color hue = RenderSettings.fogColor;
+
+        GameRun.Do("drag 2000 2000", "wait 1");
+        Near(new Vector3(6, 7, 0), Across(Plane.transform.position));
+        GameRun.Do("drag -4000 -4000", "wait 1");
+        Vector3 at = Plane.transform.position;
+        Near(new Vector3(-6, -7, 0), Across(at));
+        Near(new Vector3(-0.6f, -0.7f, at.z - 15), Camera.main.transform.position);
+        Assert.True(UIManager.Instance.transform.Find("UI_Sight/minObstacle").gameObject.activeSelf);
+        Assert.NotEqual(hue, RenderSettings.fogColor);
+        Assert.Equal(7, Scene.transform.Find("Down").GetComponentsInChildren<MeshRenderer>().Length);
+
+        // Past z 200 (in the corner, clear of the blocks) the next line comes 450 ahead.
+        WaitUntil(() => Plane.transform.position.z > 210);
+        Assert.Contains("NewLine ：3 ", GameRun.Log);
+        Assert.InRange(Line(2).position.z, 649, 651);
+        Assert.Equal(20 + 80 * Plane.flyTimer / 210, Plane.Movement.Speed, 3);
+    }
+
+    /// <summary> Job 7: no block ahead, no fire; a block ahead is shot, each hit scores, the break adds the rest. </summary>
+    [Fact]
+    public void TheGunFiresOnlyAtABlockAheadAndBreaksIt()
+    {
+        GameRun.Start();
+        GameRun.Do("tap btn_Start", "drag 2000 2000", "wait 1.5");
+        Assert.False(Plane.Weapen.IsFiring);
+        Assert.Empty(SceneHost.FindAll<Bullet>(false));
+
+        Steer(0, -7);
+        Assert.True(Plane.Weapen.IsFiring);
+        PropObstacle target = Blocks(Line(0)).First(b => Mathf.Abs(b.transform.position.x) < 1 && b.transform.position.y < -7);
+        int number = target.NumValue;
+        WaitUntil(() => target.NumValue < number);
+        Assert.Equal(number - target.NumValue, Score);
+        Assert.All(target.TextMeshs, label => Assert.Equal(target.NumValue.ToString(), label.text));
+
+        WaitUntil(() => !target.gameObject.activeSelf);
+        Assert.Equal(number, Score);
+        Assert.Equal(6, Blocks(Line(0)).Length);
+        Assert.Contains(SceneHost.FindAll<AEffect>(false), e => e.name.StartsWith("BrokenEffect"));
+        Assert.Contains(SceneHost.FindAll<AudioSource>(false), s => s.isPlaying && s.clip.name == "Broken");
+        Assert.Equal(1, TaskValue(-2));
+    }
+
+    /// <summary> Job 8: the player shoots line 5's item block: its effect lasts 10 s. </summary>
+    [Fact]
+    public void BreakingAnItemBlockGivesItsEffectForTenSeconds()
+    {
+        GameRun.Start();
+        GameRun.Do("tap btn_Start");
+        // Line 5 is laid out at z 600 from a known seed: its item block then carries a 4, which the gun breaks in time.
+        WaitUntil(() => Plane.transform.position.z > 590);
+        UnityEngine.Random.InitState(0);
+        AuxiliaryProp item = null;
+        WaitUntil(() => (item = SceneHost.FindAll<AuxiliaryProp>(false).FirstOrDefault()) != null);
+        Assert.Contains("NewLine ：5 ", GameRun.Log);
+        WaitUntil(() => Plane.transform.position.z > item.transform.position.z - 190);
+        Steer(item.transform.position.x, item.transform.position.y);
+        WaitUntil(() => !item.gameObject.activeSelf);
+        float broken = Time.time;
+
+        Player plane = Plane;
+        GameObject[] effects = { plane.powerUpItemEffect, plane.speedUpItemEffect, plane.immnueItemEffect };
+        Func<bool[]> given = () => new[] { plane.Weapen.IsPowerUp, plane.Weapen.IsSpeedUp, plane.IsMoventImmnue };
+        int effect = Array.IndexOf(given(), true);
+        Assert.Equal(1, given().Count(on => on));
+        Assert.True(effects[effect].activeSelf);
+        Assert.Equal(1, TaskValue(-3));
+
+        // Past line 5, the player steers for the block the sight marks on line 6.
+        WaitUntil(() => plane.transform.position.z > item.transform.position.z + 5);
+        Vector3 marked = Manager_Game.Instance.nowBeforeLine;
+        Steer(marked.x, marked.y);
+        GameRun.Do(FormattableString.Invariant($"wait {broken + 9.5f - Time.time}"));
+        Assert.True(given()[effect]);
+        GameRun.Do("wait 2");
+        Assert.True(plane.gameObject.activeSelf);
+        Assert.False(given()[effect] || effects[effect].activeSelf);
+    }
+
+    /// <summary> Job 9: a bomb shot down before line 1 breaks the blocks within 30 units; bombs among them chain. </summary>
+    [Fact]
+    public void BreakingABombBreaksTheBlocksWithinThirtyUnits()
+    {
+        GameRun.Start();
+        GameRun.Do("tap btn_Start", "wait 2");
+        Transform line = Line(0);
+        int left = Numbered(line).Sum(b => b.NumValue);
+        BlowPropObstacle bomb = Spawn<BlowPropObstacle>("blow", line, new Vector3(0, -7.27f, 212), 1);
+        Spawn<BlowPropObstacle>("blow", line, new Vector3(0, 0, 236), 1);
+        // Out of the first bomb's reach: the second one's blast breaks it, and its own blast reaches back to the spent bombs.
+        BlowPropObstacle chained = Spawn<BlowPropObstacle>("blow", line, new Vector3(0, 0, 263), 5);
+        BlockDead dead = Spawn<BlockDead>("deadBlock", line, new Vector3(6.3f, -3.64f, 230));
+
+        WaitUntil(() => !bomb.gameObject.activeSelf);
+        Assert.Empty(Numbered(line));
+        Assert.False(chained.gameObject.activeSelf);
+        Assert.True(dead.gameObject.activeSelf);
+        Assert.Equal(1 + 1 + 5 + left, Score);
+        Assert.Equal(7, Blocks(Line(1)).Length);
+    }
+
+    /// <summary> Job 10: with the explosive bullet equipped, one impact damages the blocks around it. </summary>
+    [Fact]
+    public void TheExplosiveBulletDamagesSeveralBlocksAtOnce()
+    {
+        GameRun.Start();
+        PlayerPrefs.SetInt("TaskValue:-3", 3);
+        PlayerPrefs.Save();
+        GameRun.Start(false);
+        GameRun.Do("tap btn_Choice", "tap BulletBtn(Clone) 2", "tap exitBtn", "tap btn_Start");
+        Assert.Equal(1, GameSave.Instance().CurrentBulletID);
+
+        PropObstacle[] blocks = Blocks(Line(0));
+        int[] before = blocks.Select(b => b.NumValue).ToArray();
+        Func<int[]> hit = () => Enumerable.Range(0, blocks.Length).Where(i => blocks[i].NumValue != before[i]).ToArray();
+        for (int frame = 0; frame < 1200 && hit().Length == 0; frame++)
+        {
+            SceneHost.Frame();
+        }
+        Assert.InRange(hit().Length, 2, 7);
+        Assert.All(hit(), i => Assert.Equal(before[i] - 1, blocks[i].NumValue));
+        Assert.All(SceneHost.FindAll<Bullet>(false), b => Assert.IsType<Blowout>(b));
+    }
+
+    /// <summary> BuildRule: counts follow the sin² cycle, an item every 5th line, a bomb every 8th, points rise. </summary>
+    [Fact]
+    public void BuildRuleCountsPointsAndCycles()
+    {
+        GameRun.Start();
+        UnityEngine.Random.InitState(3);
+        SceneLinePart line = NewLine(28);
+        Assert.Null(BuildRule.Instance().GetCreatRule(0, line.transform));
+        Manager_Game.Instance.isGameRounding = true;
+        BuildRule.Instance().GetCreatRule(-1, line.transform);
+        Assert.Empty(Blocks(line));
+
+        var lines = new List<(Type type, int number)[]>();
+        for (int n = 1; n <= 40; n++)
+        {
+            BuildRule.Instance().GetCreatRule(n, line.transform);
+            lines.Add(Numbered(line).Select(b => (b.GetType(), b.NumValue)).ToArray());
+            Array.ForEach(Blocks(line), b => b.DestroyEntity());
+        }
+        Func<int, Type, int> count = (n, type) => lines[n - 1].Count(b => b.type == type);
+        Func<int, int[]> points = n => lines[n - 1].Select(b => b.number).OrderBy(v => v).ToArray();
+        Assert.Equal(new[] { 2, 4, 6, 9, 11, 13, 15 }, points(1));
+        Assert.Equal(new[] { 4, 9, 14, 18 }, points(5));
+        Assert.Equal(13, count(8, typeof(PropObstacle)));
+        Assert.Equal(new[] { 21, 42, 63, 84, 105 }, points(40));
+        for (int n = 1; n <= 40; n++)
+        {
+            Assert.Equal(n % 5 == 0 ? 1 : 0, count(n, typeof(AuxiliaryProp)));
+            Assert.Equal(n % 8 == 0 ? 1 : 0, count(n, typeof(BlowPropObstacle)));
+            Assert.InRange(count(n, typeof(PropObstacle)), 3, 14);
+        }
+
+        BuildRule.Instance().ResetData();
+        BuildRule.Instance().GetCreatRule(0, line.transform);
+        Assert.Equal(new[] { 2, 4, 6, 9, 11, 13, 15 }, Numbered(line).Select(b => b.NumValue).OrderBy(v => v));
+    }
+
+    /// <summary> SceneLinePart: a connected cluster on the hex grid, dead blocks in the rest and the border. </summary>
+    [Fact]
+    public void SceneLinePartFillsAClusterAndPadsWithDeadBlocks()
+    {
+        GameRun.Start();
+        SceneLinePart line = NewLine();
+        Assert.Equal(Vector3.zero, line.GetMinObstaclePos());
+        List<int> types = new List<int> { 1, 1, 2 }, points = new List<int> { 7, 5, 6 };
+        line.Creat(types, points);
+        Assert.Empty(types.Concat(points));
+        var cells = Blocks(line).Select(b => (Mathf.Round(b.transform.position.x * 100), Mathf.Round(b.transform.position.y * 100))).OrderBy(c => c);
+        Assert.Equal(new[] { (-630f, -364f), (-630f, 364f), (0f, -727f), (0f, 0f), (0f, 727f), (630f, -364f), (630f, 364f) }, cells);
+        Assert.All(Blocks(line), b => Assert.InRange(b.transform.position.z, -10, 0));
+        PropObstacle[] cluster = Numbered(line);
+        Assert.Equal(new[] { 5, 6, 7 }, cluster.Select(b => b.NumValue).OrderBy(v => v));
+        Assert.Single(cluster, b => b is AuxiliaryProp);
+        Assert.All(cluster, b => Assert.Contains(cluster, o => Mathf.Abs(Vector3.Distance(Across(o.transform.position), Across(b.transform.position)) - 7.27f) < 0.01f));
+        Assert.Equal(cluster.First(b => b.NumValue == 5).TextMeshs[0].transform.position, line.GetMinObstaclePos());
+
+        types = Enumerable.Repeat(1, 9).ToList();
+        NewLine().Creat(types, Enumerable.Range(1, 9).ToList());
+        Assert.Equal(2, types.Count);
+
+        // 12 wide: the side columns (x ±6.3) lie in the edge margin, so they only ever hold dead blocks.
+        SceneLinePart narrow = NewLine(12);
+        narrow.Creat(new List<int> { 1, 1, 1, 1 }, new List<int> { 1, 2, 3, 4 });
+        Assert.Equal(3, Numbered(narrow).Length);
+        Assert.All(Numbered(narrow), b => Assert.Equal(0, b.transform.position.x, 3));
+        Assert.Equal(4, narrow.GetComponentsInChildren<BlockDead>().Length);
+    }
+
+    /// <summary> PropObstacle: hits score, the break adds the rest; dead blocks ignore hits; items give what they show. </summary>
+    [Fact]
+    public void ObstaclesScoreHitsAndTheRestOnTheirBreak()
+    {
+        GameRun.Start();
+        Transform line = NewLine().transform;
+        PropObstacle block = Spawn<PropObstacle>("block", line, new Vector3(0, 50, 0), 5);
+        Assert.True(block.Reaction(HitObstacle.ActionID, 2));
+        Assert.Equal(2, Score);
+        Assert.All(block.TextMeshs, label => Assert.Equal("3", label.text));
+        Assert.True(block.Reaction(ShootingPower.ActionID, 2));
+        Assert.False(block.Reaction(HitObstacle.ActionID, 2f));
+        Assert.Equal(3, block.NumValue);
+        block.Reaction(HitObstacle_Boom.ActionID, 10);
+        Assert.Equal(5, Score);
+        Assert.False(block.gameObject.activeSelf);
+        Assert.Equal(1, TaskValue(-2));
+        block = Spawn<PropObstacle>("block", line, new Vector3(0, 50, 0), 25000);
+        Assert.Equal("25k", block.TextMeshs[0].text);
+
+        BlockDead dead = Spawn<BlockDead>("deadBlock", line, new Vector3(0, 60, 0));
+        Assert.False(dead.Reaction(HitObstacle.ActionID, int.MaxValue));
+        Assert.Equal(int.MaxValue, dead.NumValue);
+        dead.NumValue = 0;
+        Assert.False(dead.gameObject.activeSelf);
+        Assert.Equal(5, Score);
+
+        var given = new Dictionary<string, Func<Player, bool>>
+        {
+            { "PowerBody", p => p.Weapen.IsPowerUp }, { "SpeedBody", p => p.Weapen.IsSpeedUp }, { "ImmuneBody", p => p.IsMoventImmnue },
+        };
+        var seen = new HashSet<string>();
+        for (int i = 0; i < 30; i++)
+        {
+            Plane.Init();
+            AuxiliaryProp item = Spawn<AuxiliaryProp>("item", line, new Vector3(0, 70, 0), 1);
+            string body = item.GetComponentsInChildren<Transform>().Single(t => t.name.EndsWith("Body")).name;
+            item.Reaction(HitObstacle.ActionID, 1);
+            Assert.True(given[body](Plane));
+            Assert.Equal(1, given.Values.Count(on => on(Plane)));
+            seen.Add(body);
+        }
+        Assert.Equal(3, seen.Count);
+        Assert.Equal(30, TaskValue(-3));
+    }
+
+    /// <summary> Weapen: rpm / 60 shots a second; speed-up and power-up double rate and attack for 10 s. </summary>
+    [Fact]
+    public void WeaponRateAndItemMultipliers()
+    {
+        GameRun.Start();
+        GameRun.Do("tap btn_Start", "wait 1.5");
+        Weapen gun = Plane.Weapen;
+        Assert.Equal(300, gun.Rpm);
+        Assert.Equal(1, gun.BulletATK);
+        Assert.InRange(SceneHost.FindAll<Bullet>(false).Count, 4, 5);
+
+        gun.IsSpeedUp = true;
+        gun.IsPowerUp = true;
+        GameRun.Do("wait 1.1");
+        Assert.Equal(600, gun.Rpm);
+        Assert.Equal(2, gun.BulletATK);
+        Assert.InRange(SceneHost.FindAll<Bullet>(false).Count, 9, 10);
+        Assert.True(Plane.speedUpItemEffect.activeSelf && Plane.powerUpItemEffect.activeSelf);
+
+        GameRun.Do("wait 10");
+        Assert.Equal(300, gun.Rpm);
+        Assert.Equal(1, gun.BulletATK);
+        Assert.False(Plane.speedUpItemEffect.activeSelf || Plane.powerUpItemEffect.activeSelf);
+    }
+
+    class Stick : IController
+    {
+        public float h = 1, v = 0.5f, throttle;
+        public float GetMoveHorizontal() { return h; }
+        public float GetMoveVertical() { return v; }
+        public float GetMoveThrottle() { return throttle; }
+    }
+
+    /// <summary> Movement: orders map to ±6 / ±7, the throttle to the speed, ramping from 20 to 100 over 210 s. </summary>
+    [Fact]
+    public void MovementSteersWithinTheBoxAndRampsTheSpeed()
+    {
+        GameRun.Start();
+        Player plane = Plane;
+        GameRun.Do("wait 1");
+        Near(new Vector3(0, -7, 0), Across(plane.transform.position));
+        Assert.True(plane.Movement.Velocity.z > 20);
+
+        Stick stick = new Stick();
+        plane.Movement.controller = stick;
+        GameRun.Do("wait 1");
+        Near(new Vector3(6, 3.5f, 0), Across(plane.transform.position) + plane.Movement.Velocity.z * Vector3.forward);
+        stick.throttle = 1;
+        plane.flyTimer = 105;
+        GameRun.Do("wait 0.5");
+        Assert.Equal(60 + 40 / 210f, plane.Movement.Velocity.z, 1);
+
+        plane.flyTimer = 500;
+        plane.StartWuDi();
+        GameRun.Do("wait 0.1");
+        Assert.Equal(200, plane.Movement.Speed);
+        plane.Movement.Init();
+        Assert.Equal(20, plane.Movement.Speed);
+    }
+}
