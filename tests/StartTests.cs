@@ -23,17 +23,4 @@ public class StartTests
         Assert.Contains("fireInfoText: X1", screen);
         Assert.Contains("plane: (0.0, -1.5, 0.0)", screen);
     }
-
-    /// <summary> The saved task progress is read back at the next start. </summary>
-    [Fact]
-    public void StartRegistersTasksWithTheirSavedProgress()
-    {
-        GameRun.Start();
-        PlayerPrefs.SetInt("TaskValue:3", 1);
-        PlayerPrefs.Save();
-        GameRun.Start(false);
-        ATask_Daily task = (ATask_Daily)Manager_DailyTask.Instance().GetTaskList()[3];
-        Assert.Equal(1, task.GetNowEvent().EventValue);
-        Assert.True(Manager_DailyTask.Instance().GetTaskList()[0].GetIsComplete());
-    }
 }

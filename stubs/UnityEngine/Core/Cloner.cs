@@ -35,7 +35,7 @@ namespace UnityEngine
             GameObject root = CopyTree(original.transform, null, map, pairs);
             foreach (Component[] pair in pairs)
             {
-                CopyFields(pair[0], pair[1], pair[0].GetType(), map);
+                CopyFields(pair[0], pair[1], pair[0].GetType(), false, map);
             }
             root.name = original.name + "(Clone)";
             Transform t = root.transform;
@@ -100,23 +100,26 @@ namespace UnityEngine
             return type.Namespace != null && type.Namespace.StartsWith("UnityEngine");
         }
 
-        /// <summary> Copies the fields the engine would serialize, from the most derived type down to Component. </summary>
-        static void CopyFields(object source, object target, Type type, Dictionary<Object, Object> map)
+        /// <summary>
+        /// Copies the fields the engine would serialize, from the most derived type down to Component:
+        /// all but [NonSerialized] ones for engine types, public and [SerializeField] ones for the game's.
+        /// </summary>
+        static void CopyFields(object source, object target, Type type, bool engine, Dictionary<Object, Object> map)
         {
             for (Type t = type; t != null && t != typeof(Component) && t != typeof(Object) && t != typeof(object); t = t.BaseType)
             {
-                bool engine = IsEngineType(t);
+                bool all = engine || IsEngineType(t);
                 foreach (FieldInfo f in t.GetFields(Fields))
                 {
                     if (f.IsLiteral || f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false))
                     {
                         continue;
                     }
-                    if (!engine && !f.IsPublic && !f.IsDefined(typeof(SerializeField), false))
+                    if (!all && !f.IsPublic && !f.IsDefined(typeof(SerializeField), false))
                     {
                         continue;
                     }
-                    if (TryCopy(f.GetValue(source), f.FieldType, engine, map, out object value))
+                    if (TryCopy(f.GetValue(source), f.FieldType, all, map, out object value))
                     {
                         f.SetValue(target, value);
                     }
@@ -176,33 +179,11 @@ namespace UnityEngine
                 object copy = actual.GetConstructor(Type.EmptyTypes) != null
                     ? Activator.CreateInstance(actual)
                     : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(actual);
-                CopyMembers(value, copy, actual, engine || IsEngineType(actual), map);
+                CopyFields(value, copy, actual, engine || IsEngineType(actual), map);
                 result = copy;
                 return true;
             }
             return false;
-        }
-
-        static void CopyMembers(object source, object target, Type type, bool engine, Dictionary<Object, Object> map)
-        {
-            for (Type t = type; t != null && t != typeof(object); t = t.BaseType)
-            {
-                foreach (FieldInfo f in t.GetFields(Fields))
-                {
-                    if (f.IsLiteral || f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false))
-                    {
-                        continue;
-                    }
-                    if (!engine && !f.IsPublic && !f.IsDefined(typeof(SerializeField), false))
-                    {
-                        continue;
-                    }
-                    if (TryCopy(f.GetValue(source), f.FieldType, engine, map, out object value))
-                    {
-                        f.SetValue(target, value);
-                    }
-                }
-            }
         }
 
         static bool IsDictionary(Type type)

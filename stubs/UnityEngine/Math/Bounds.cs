@@ -1,11 +1,10 @@
 // Stand-in for the Unity engine: Bounds.
 using System;
-using System.Globalization;
 
 namespace UnityEngine
 {
     /// <summary>An axis-aligned box given by its center and half-size (extents).</summary>
-    public struct Bounds : IEquatable<Bounds>
+    public struct Bounds
     {
         private Vector3 boxCenter;
         private Vector3 boxExtents;
@@ -16,24 +15,6 @@ namespace UnityEngine
             boxExtents = size * 0.5f;
         }
 
-        public Vector3 center
-        {
-            get { return boxCenter; }
-            set { boxCenter = value; }
-        }
-
-        public Vector3 extents
-        {
-            get { return boxExtents; }
-            set { boxExtents = value; }
-        }
-
-        public Vector3 size
-        {
-            get { return boxExtents * 2f; }
-            set { boxExtents = value * 0.5f; }
-        }
-
         public Vector3 min
         {
             get { return boxCenter - boxExtents; }
@@ -42,22 +23,6 @@ namespace UnityEngine
         public Vector3 max
         {
             get { return boxCenter + boxExtents; }
-        }
-
-        /// <summary>True when the point is inside the box or on its surface.</summary>
-        public bool Contains(Vector3 point)
-        {
-            Vector3 lo = min;
-            Vector3 hi = max;
-            return point.x >= lo.x && point.x <= hi.x
-                && point.y >= lo.y && point.y <= hi.y
-                && point.z >= lo.z && point.z <= hi.z;
-        }
-
-        public bool IntersectRay(Ray ray)
-        {
-            float distance;
-            return IntersectRay(ray, out distance);
         }
 
         /// <summary>
@@ -115,26 +80,6 @@ namespace UnityEngine
             }
             distance = tEnter > 0.0 ? (float)tEnter : 0f;
             return true;
-        }
-
-        public bool Equals(Bounds other)
-        {
-            return boxCenter.Equals(other.boxCenter) && boxExtents.Equals(other.boxExtents);
-        }
-
-        public override bool Equals(object other)
-        {
-            return other is Bounds && Equals((Bounds)other);
-        }
-
-        public override int GetHashCode()
-        {
-            return HashCode.Combine(boxCenter, boxExtents);
-        }
-
-        public override string ToString()
-        {
-            return string.Format(CultureInfo.InvariantCulture, "Center: {0}, Extents: {1}", boxCenter, boxExtents);
         }
     }
 }

@@ -20,57 +20,11 @@ namespace UnityEngine
             this.a = a;
         }
 
-        public Color(float r, float g, float b)
-        {
-            this.r = r;
-            this.g = g;
-            this.b = b;
-            this.a = 1f;
-        }
-
         public static Color white { get { return new Color(1f, 1f, 1f, 1f); } }
         public static Color black { get { return new Color(0f, 0f, 0f, 1f); } }
         public static Color red { get { return new Color(1f, 0f, 0f, 1f); } }
         public static Color green { get { return new Color(0f, 1f, 0f, 1f); } }
-        public static Color blue { get { return new Color(0f, 0f, 1f, 1f); } }
         public static Color yellow { get { return new Color(1f, 0.92156863f, 0.015686275f, 1f); } }
-        public static Color clear { get { return new Color(0f, 0f, 0f, 0f); } }
-        public static Color gray { get { return new Color(0.5f, 0.5f, 0.5f, 1f); } }
-
-        public static Color operator +(Color x, Color y)
-        {
-            return new Color(x.r + y.r, x.g + y.g, x.b + y.b, x.a + y.a);
-        }
-
-        public static Color operator -(Color x, Color y)
-        {
-            return new Color(x.r - y.r, x.g - y.g, x.b - y.b, x.a - y.a);
-        }
-
-        public static Color operator *(Color x, Color y)
-        {
-            return new Color(x.r * y.r, x.g * y.g, x.b * y.b, x.a * y.a);
-        }
-
-        public static Color operator *(Color x, float d)
-        {
-            return new Color(x.r * d, x.g * d, x.b * d, x.a * d);
-        }
-
-        /// <summary>Approximate: true when the squared difference of the components is below 1e-10.</summary>
-        public static bool operator ==(Color x, Color y)
-        {
-            float dr = x.r - y.r;
-            float dg = x.g - y.g;
-            float db = x.b - y.b;
-            float da = x.a - y.a;
-            return dr * dr + dg * dg + db * db + da * da < 1e-10f;
-        }
-
-        public static bool operator !=(Color x, Color y)
-        {
-            return !(x == y);
-        }
 
         /// <summary>Component-wise linear interpolation with t clamped to [0, 1].</summary>
         public static Color Lerp(Color x, Color y, float t)
@@ -126,57 +80,9 @@ namespace UnityEngine
             return new Color(rr, gg, bb, 1f);
         }
 
-        /// <summary>Hue in [0, 1), saturation and value of the colour's r, g, b.</summary>
-        public static void RGBToHSV(Color rgbColor, out float H, out float S, out float V)
-        {
-            float max = Math.Max(rgbColor.r, Math.Max(rgbColor.g, rgbColor.b));
-            float min = Math.Min(rgbColor.r, Math.Min(rgbColor.g, rgbColor.b));
-            float delta = max - min;
-            V = max;
-            S = max > 0f ? delta / max : 0f;
-            if (delta <= 0f)
-            {
-                H = 0f;
-                return;
-            }
-            float h;
-            if (max == rgbColor.r)
-            {
-                h = (rgbColor.g - rgbColor.b) / delta;
-            }
-            else if (max == rgbColor.g)
-            {
-                h = 2f + (rgbColor.b - rgbColor.r) / delta;
-            }
-            else
-            {
-                h = 4f + (rgbColor.r - rgbColor.g) / delta;
-            }
-            h /= 6f;
-            if (h < 0f)
-            {
-                h += 1f;
-            }
-            if (h >= 1f)
-            {
-                h -= 1f;
-            }
-            H = h;
-        }
-
         public bool Equals(Color other)
         {
             return r.Equals(other.r) && g.Equals(other.g) && b.Equals(other.b) && a.Equals(other.a);
-        }
-
-        public override bool Equals(object other)
-        {
-            return other is Color && Equals((Color)other);
-        }
-
-        public override int GetHashCode()
-        {
-            return HashCode.Combine(r, g, b, a);
         }
 
         public override string ToString()

@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine: Quaternion.
 using System;
-using System.Globalization;
 
 namespace UnityEngine
 {
@@ -8,7 +7,7 @@ namespace UnityEngine
     /// A rotation as a unit quaternion (x, y, z vector part, w scalar part). Euler angles are in
     /// degrees and apply Z first, then X, then Y: Euler(x, y, z) = Y * X * Z.
     /// </summary>
-    public struct Quaternion : IEquatable<Quaternion>
+    public struct Quaternion
     {
         private const double DegToRad = Math.PI / 180.0;
         private const double RadToDeg = 180.0 / Math.PI;
@@ -51,33 +50,9 @@ namespace UnityEngine
                 point.z + rotation.w * tz + (rotation.x * ty - rotation.y * tx));
         }
 
-        /// <summary>Approximate: true when the two are (nearly) the same unit quaternion.</summary>
-        public static bool operator ==(Quaternion lhs, Quaternion rhs)
-        {
-            return Dot(lhs, rhs) > 1f - 1e-6f;
-        }
-
-        public static bool operator !=(Quaternion lhs, Quaternion rhs)
-        {
-            return !(lhs == rhs);
-        }
-
         public static float Dot(Quaternion a, Quaternion b)
         {
             return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
-        }
-
-        /// <summary>Rotation of angle degrees about axis.</summary>
-        public static Quaternion AngleAxis(float angle, Vector3 axis)
-        {
-            double len = Math.Sqrt((double)axis.x * axis.x + (double)axis.y * axis.y + (double)axis.z * axis.z);
-            if (len < 1e-12)
-            {
-                return identity;
-            }
-            double half = angle * DegToRad * 0.5;
-            double s = Math.Sin(half) / len;
-            return new Quaternion((float)(axis.x * s), (float)(axis.y * s), (float)(axis.z * s), (float)Math.Cos(half));
         }
 
         /// <summary>Rotation of z degrees about Z, then x about X, then y about Y.</summary>
@@ -187,32 +162,6 @@ namespace UnityEngine
             return new Quaternion(-rotation.x / n, -rotation.y / n, -rotation.z / n, rotation.w / n);
         }
 
-        public static Quaternion Normalize(Quaternion q)
-        {
-            double mag = Math.Sqrt((double)q.x * q.x + (double)q.y * q.y + (double)q.z * q.z + (double)q.w * q.w);
-            if (mag < 1e-12)
-            {
-                return identity;
-            }
-            return new Quaternion((float)(q.x / mag), (float)(q.y / mag), (float)(q.z / mag), (float)(q.w / mag));
-        }
-
-        /// <summary>The angle in degrees of the rotation that takes a to b.</summary>
-        public static float Angle(Quaternion a, Quaternion b)
-        {
-            float dot = Math.Min(Math.Abs(Dot(a, b)), 1f);
-            if (dot > 1f - 1e-6f)
-            {
-                return 0f;
-            }
-            return (float)(Math.Acos(dot) * 2.0 * RadToDeg);
-        }
-
-        public static Quaternion LookRotation(Vector3 forward)
-        {
-            return LookRotation(forward, Vector3.up);
-        }
-
         /// <summary>
         /// The rotation that turns Vector3.forward to forward and Vector3.up as near to upwards as
         /// it can (left-handed: right = upwards x forward). Identity for a zero forward.
@@ -308,26 +257,6 @@ namespace UnityEngine
             }
             double len = Math.Sqrt(qx * qx + qy * qy + qz * qz + qw * qw);
             return new Quaternion((float)(qx / len), (float)(qy / len), (float)(qz / len), (float)(qw / len));
-        }
-
-        public bool Equals(Quaternion other)
-        {
-            return x.Equals(other.x) && y.Equals(other.y) && z.Equals(other.z) && w.Equals(other.w);
-        }
-
-        public override bool Equals(object other)
-        {
-            return other is Quaternion && Equals((Quaternion)other);
-        }
-
-        public override int GetHashCode()
-        {
-            return HashCode.Combine(x, y, z, w);
-        }
-
-        public override string ToString()
-        {
-            return string.Format(CultureInfo.InvariantCulture, "({0:F5}, {1:F5}, {2:F5}, {3:F5})", x, y, z, w);
         }
     }
 }

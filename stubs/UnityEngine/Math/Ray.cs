@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine: Ray.
 using System;
-using System.Globalization;
 
 namespace UnityEngine
 {
@@ -20,25 +19,18 @@ namespace UnityEngine
         public Vector3 origin
         {
             get { return rayOrigin; }
-            set { rayOrigin = value; }
         }
 
-        /// <summary>Always of length 1 (or zero); a set value is normalized.</summary>
+        /// <summary>Always of length 1 (or zero).</summary>
         public Vector3 direction
         {
             get { return rayDirection; }
-            set { rayDirection = value.normalized; }
         }
 
         /// <summary>The point distance units along the ray.</summary>
         public Vector3 GetPoint(float distance)
         {
             return rayOrigin + rayDirection * distance;
-        }
-
-        public override string ToString()
-        {
-            return string.Format(CultureInfo.InvariantCulture, "Origin: {0}, Dir: {1}", rayOrigin, rayDirection);
         }
     }
 }

@@ -17,7 +17,6 @@ namespace UnityEngine
         }
 
         public static Vector2Int zero { get { return new Vector2Int(0, 0); } }
-        public static Vector2Int one { get { return new Vector2Int(1, 1); } }
         public static Vector2Int up { get { return new Vector2Int(0, 1); } }
         public static Vector2Int down { get { return new Vector2Int(0, -1); } }
         public static Vector2Int left { get { return new Vector2Int(-1, 0); } }
@@ -26,21 +25,6 @@ namespace UnityEngine
         public static Vector2Int operator +(Vector2Int a, Vector2Int b)
         {
             return new Vector2Int(a.x + b.x, a.y + b.y);
-        }
-
-        public static Vector2Int operator -(Vector2Int a, Vector2Int b)
-        {
-            return new Vector2Int(a.x - b.x, a.y - b.y);
-        }
-
-        public static bool operator ==(Vector2Int a, Vector2Int b)
-        {
-            return a.x == b.x && a.y == b.y;
-        }
-
-        public static bool operator !=(Vector2Int a, Vector2Int b)
-        {
-            return !(a == b);
         }
 
         public bool Equals(Vector2Int other)

@@ -13,7 +13,6 @@ namespace UnityEngine
         public float length
         {
             get { return clipLength; }
-            set { clipLength = value; }
         }
 
         /// <summary> Host side: a clip of the given name and length. </summary>

@@ -8,8 +8,6 @@ namespace UnityEngine
     {
         /// <summary> Vertical field of view in degrees. </summary>
         public float fieldOfView = 60f;
-        public float nearClipPlane = 0.3f;
-        public float farClipPlane = 1000f;
         public RenderTexture targetTexture;
 
         /// <summary> The enabled camera tagged MainCamera in the loaded scene, or null. </summary>

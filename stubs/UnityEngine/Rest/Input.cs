@@ -17,7 +17,6 @@ namespace UnityEngine
     {
         public int fingerId;
         public TouchPhase phase;
-        public Vector2 position;
     }
 
     public static class Input

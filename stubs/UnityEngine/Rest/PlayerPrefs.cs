@@ -56,11 +56,6 @@ namespace UnityEngine
             }
         }
 
-        public static int GetInt(string key)
-        {
-            return GetInt(key, 0);
-        }
-
         public static int GetInt(string key, int defaultValue)
         {
             EnsureOpen();
@@ -104,12 +99,6 @@ namespace UnityEngine
         {
             EnsureOpen();
             return values.ContainsKey(key);
-        }
-
-        public static void DeleteAll()
-        {
-            EnsureOpen();
-            values.Clear();
         }
 
         /// <summary> Writes every entry to the file. </summary>

@@ -18,15 +18,10 @@ namespace UnityEngine
 
     public class RenderTexture : Texture
     {
-        public int depth;
-        public RenderTextureFormat format;
-
         public RenderTexture(int width, int height, int depth, RenderTextureFormat format)
         {
             this.width = width;
             this.height = height;
-            this.depth = depth;
-            this.format = format;
         }
     }
 
@@ -46,12 +41,6 @@ namespace UnityEngine
         public Material()
         {
             colors["_Color"] = Color.white;
-        }
-
-        public Material(Material source)
-        {
-            name = source.name;
-            colors = new Dictionary<string, Color>(source.colors);
         }
 
         public Color color
@@ -82,16 +71,9 @@ namespace UnityEngine
 
     public class Renderer : Component
     {
-        bool isEnabled = true;
         Material shared;
         [NonSerialized]
         Material own;
-
-        public bool enabled
-        {
-            get { return isEnabled; }
-            set { isEnabled = value; }
-        }
 
         public Material sharedMaterial
         {
@@ -133,43 +115,17 @@ namespace UnityEngine
     public class MeshFilter : Component
     {
         Mesh meshAsset;
-        [NonSerialized]
-        Mesh ownMesh;
 
         public Mesh sharedMesh
         {
             get { return meshAsset; }
             set { meshAsset = value; }
         }
-
-        /// <summary> Like Renderer.material: the first read gives this filter its own copy. </summary>
-        public Mesh mesh
-        {
-            get
-            {
-                if (!meshAsset)
-                {
-                    return null;
-                }
-                if (!ownMesh || ownMesh != meshAsset)
-                {
-                    ownMesh = (Mesh)Instantiate((Object)meshAsset);
-                    meshAsset = ownMesh;
-                }
-                return ownMesh;
-            }
-            set
-            {
-                meshAsset = value;
-                ownMesh = value;
-            }
-        }
     }
 
     public class Light : Behaviour
     {
         public float intensity = 1f;
-        public Color color = Color.white;
     }
 
     public class TextMesh : Component
@@ -177,28 +133,10 @@ namespace UnityEngine
         public string text = string.Empty;
     }
 
-    /// <summary> Records the last state played (by name or by hash). </summary>
     public class Animator : Behaviour
     {
-        [NonSerialized]
-        public string lastStateName;
-        [NonSerialized]
-        public int lastStateHash;
-        [NonSerialized]
-        public int playCount;
-
-        public void Play(string stateName)
-        {
-            lastStateName = stateName;
-            lastStateHash = 0;
-            playCount++;
-        }
-
         public void Play(int stateNameHash)
         {
-            lastStateName = null;
-            lastStateHash = stateNameHash;
-            playCount++;
         }
     }
 

@@ -11,10 +11,6 @@ namespace UnityEngine
     {
         public string text = string.Empty;
 
-        public TextAsset()
-        {
-        }
-
         public TextAsset(string text)
         {
             this.text = text ?? string.Empty;

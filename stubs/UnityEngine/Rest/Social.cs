@@ -24,15 +24,13 @@ namespace UnityEngine.SocialPlatforms
 
     public interface IScore
     {
-        long value { get; set; }
+        long value { get; }
         int rank { get; }
-        string userID { get; }
-        string leaderboardID { get; set; }
     }
 
     public interface ILeaderboard
     {
-        string id { get; set; }
+        string id { set; }
         IScore[] scores { get; }
         IScore localUserScore { get; }
         void LoadScores(Action<bool> callback);
@@ -40,15 +38,10 @@ namespace UnityEngine.SocialPlatforms
 
     public interface IAchievement
     {
-        string id { get; set; }
-        double percentCompleted { get; set; }
-        bool completed { get; }
     }
 
     public interface IAchievementDescription
     {
-        string id { get; set; }
-        string title { get; }
     }
 }
 
@@ -113,11 +106,6 @@ namespace UnityEngine
             public int rank { get; set; }
             public string userID { get; set; }
             public string leaderboardID { get; set; }
-
-            public override string ToString()
-            {
-                return "Rank: '" + rank + "' Value: '" + value + "' Category: '" + leaderboardID + "' PlayerID: '" + userID + "'";
-            }
         }
 
         sealed class Board : ILeaderboard
@@ -165,22 +153,6 @@ namespace UnityEngine
         {
             public long value;
             public string userID;
-        }
-
-        sealed class Achievement : IAchievement
-        {
-            public string id { get; set; }
-            public double percentCompleted { get; set; }
-
-            public bool completed
-            {
-                get { return percentCompleted >= 100.0; }
-            }
-
-            public override string ToString()
-            {
-                return id + " - " + percentCompleted.ToString(CultureInfo.InvariantCulture);
-            }
         }
 
         static User user = new User();

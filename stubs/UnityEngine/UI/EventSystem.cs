@@ -23,7 +23,6 @@ namespace UnityEngine.EventSystems
                 }
                 return s_Current;
             }
-            set { s_Current = value; }
         }
 
         public bool IsPointerOverGameObject()
@@ -47,20 +46,5 @@ namespace UnityEngine.EventSystems
         public PointerEventData(EventSystem eventSystem)
         {
         }
-    }
-
-    public interface IBeginDragHandler
-    {
-        void OnBeginDrag(PointerEventData eventData);
-    }
-
-    public interface IDragHandler
-    {
-        void OnDrag(PointerEventData eventData);
-    }
-
-    public interface IEndDragHandler
-    {
-        void OnEndDrag(PointerEventData eventData);
     }
 }

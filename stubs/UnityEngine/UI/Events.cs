@@ -17,17 +17,6 @@ namespace UnityEngine.Events
             listeners.Add(call);
         }
 
-        /// <summary> Removes every registration of call. </summary>
-        public void RemoveListener(UnityAction call)
-        {
-            listeners.RemoveAll(l => l == call);
-        }
-
-        public void RemoveAllListeners()
-        {
-            listeners.Clear();
-        }
-
         /// <summary> Calls the listeners registered when the invoke starts, in order. </summary>
         public void Invoke()
         {
@@ -45,16 +34,6 @@ namespace UnityEngine.Events
         public void AddListener(UnityAction<T0> call)
         {
             listeners.Add(call);
-        }
-
-        public void RemoveListener(UnityAction<T0> call)
-        {
-            listeners.RemoveAll(l => l == call);
-        }
-
-        public void RemoveAllListeners()
-        {
-            listeners.Clear();
         }
 
         public void Invoke(T0 arg0)

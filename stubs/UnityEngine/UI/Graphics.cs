@@ -50,7 +50,6 @@ namespace UnityEngine.UI
 
         public Sprite sprite
         {
-            get { return m_Sprite; }
             set { m_Sprite = value; }
         }
 
@@ -69,7 +68,6 @@ namespace UnityEngine.UI
 
         public Texture texture
         {
-            get { return m_Texture; }
             set { m_Texture = value; }
         }
     }
@@ -81,7 +79,6 @@ namespace UnityEngine.UI
 
         public Vector2 effectDistance
         {
-            get { return m_EffectDistance; }
             set { m_EffectDistance = value; }
         }
     }

@@ -13,7 +13,6 @@ namespace UnityEngine.UI
         public RectOffset padding
         {
             get { return m_Padding; }
-            set { m_Padding = value; }
         }
     }
 
@@ -26,13 +25,11 @@ namespace UnityEngine.UI
 
         public Vector2 cellSize
         {
-            get { return m_CellSize; }
             set { m_CellSize = value; }
         }
 
         public Vector2 spacing
         {
-            get { return m_Spacing; }
             set { m_Spacing = value; }
         }
     }

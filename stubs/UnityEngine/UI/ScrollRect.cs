@@ -6,7 +6,7 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
-    public class ScrollRect : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHandler
+    public class ScrollRect : MonoBehaviour
     {
         [SerializeField]
         RectTransform m_Content;
@@ -14,8 +14,6 @@ namespace UnityEngine.UI
         bool m_Horizontal = true;
         [SerializeField]
         bool m_Vertical = true;
-        [SerializeField]
-        RectTransform m_Viewport;
         [SerializeField]
         Scrollbar m_HorizontalScrollbar;
         [SerializeField]
@@ -31,20 +29,12 @@ namespace UnityEngine.UI
 
         public bool horizontal
         {
-            get { return m_Horizontal; }
             set { m_Horizontal = value; }
         }
 
         public bool vertical
         {
-            get { return m_Vertical; }
             set { m_Vertical = value; }
-        }
-
-        public RectTransform viewport
-        {
-            get { return m_Viewport; }
-            set { m_Viewport = value; }
         }
 
         public Scrollbar horizontalScrollbar
@@ -53,17 +43,10 @@ namespace UnityEngine.UI
             set { m_HorizontalScrollbar = value; }
         }
 
-        public Scrollbar verticalScrollbar
-        {
-            get { return m_VerticalScrollbar; }
-            set { m_VerticalScrollbar = value; }
-        }
-
         /// <summary> Pixels per second of the last drag step; zero when not dragging. </summary>
         public Vector2 velocity
         {
             get { return m_Velocity; }
-            set { m_Velocity = value; }
         }
 
         public virtual void OnBeginDrag(PointerEventData eventData)
