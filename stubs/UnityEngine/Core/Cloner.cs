@@ -173,7 +173,7 @@ namespace UnityEngine
                 result = copy;
                 return true;
             }
-            if (type.IsClass && !IsDictionary(type) && (type.IsSerializable || engine && IsEngineType(type)))
+            if (type.IsClass && !IsDictionary(type) && (type.IsDefined(typeof(SerializableAttribute), false) || engine && IsEngineType(type)))
             {
                 Type actual = value.GetType();
                 object copy = actual.GetConstructor(Type.EmptyTypes) != null

@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine: rigidbodies moved by their velocity, sphere colliders, contacts and
 // shape casts over the scene's enabled colliders.
-using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -18,19 +17,12 @@ namespace UnityEngine
         public Vector3 velocity;
         public Vector3 angularVelocity;
         public bool freezeRotation;
-        public bool useGravity;
         public bool isKinematic;
         public float mass = 1f;
 
         public Vector3 position
         {
             get { return transform.position; }
-            set { transform.position = value; }
-        }
-
-        public void AddForce(Vector3 force)
-        {
-            AddForce(force, ForceMode.Force);
         }
 
         public void AddForce(Vector3 force, ForceMode mode)
@@ -92,17 +84,6 @@ namespace UnityEngine
     public class Collision
     {
         public Collider collider;
-        public Rigidbody rigidbody;
-
-        public GameObject gameObject
-        {
-            get { return collider.gameObject; }
-        }
-
-        public Transform transform
-        {
-            get { return collider.transform; }
-        }
     }
 
     public struct RaycastHit
@@ -111,10 +92,6 @@ namespace UnityEngine
         public Vector3 point;
         public float distance;
 
-        public Transform transform
-        {
-            get { return collider.transform; }
-        }
     }
 
     public static class Physics

@@ -5,7 +5,6 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine.EventSystems;
-using UnityEngine.SocialPlatforms;
 
 namespace UnityEngine
 {
@@ -278,7 +277,6 @@ namespace UnityEngine
         {
             Collision collision = new Collision();
             collision.collider = other;
-            collision.rigidbody = other.attachedRigidbody;
             List<GameObject> targets = new List<GameObject> { self.gameObject };
             Rigidbody body = self.attachedRigidbody;
             if (body != null && body.gameObject != self.gameObject)
