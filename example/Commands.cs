@@ -11,7 +11,7 @@ public static class Commands
     public static void Execute(string line)
     {
         string[] words = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
-        if (words.Length == 0 || words[0].StartsWith("#"))
+        if (words.Length == 0)
         {
             return;
         }
