@@ -94,7 +94,10 @@ public class FinishTests
         Assert.Equal(Color.white, choice.color);
         GameRun.Do("tap exitButton", "wait 1.1");
         Assert.False(UIManager.Instance.IsOpend("UI_Tip"));
-        Assert.Equal(Color.yellow.ToString(), choice.color.ToString());
+        Assert.Equal(Color.yellow.r, choice.color.r, 3);
+        Assert.Equal(Color.yellow.g, choice.color.g, 3);
+        Assert.Equal(Color.yellow.b, choice.color.b, 3);
+        Assert.Equal(Color.yellow.a, choice.color.a, 3);
 
         string again = GameRun.Do("tap reStartBtn", "screen");
         Assert.Contains("Game_Init切换到StateMachines.Game.Game_Play", again);
@@ -135,11 +138,11 @@ public class FinishTests
         Assert.Equal(2, Task(3).GetNowEvent().EventValue);
         Assert.True(Task(3).GetIsComplete());
         Assert.True(UIManager.Instance.IsOpend("UI_Tip"));
-        // Task 3 rewards plane 1: its button in UI_Choice now equips it instead of showing the task.
+        // Task 3 rewards plane 3: its button in UI_Choice now equips it instead of showing the task.
         GameRun.Do("tap exitButton", "tap returnChoiceBtn", "tap PlaneBtn(Clone) 3");
         Assert.False(UIManager.Instance.IsOpend("UI_Task"));
-        Assert.Equal(1, GameSave.Instance().CurrentPlaneID);
-        Assert.Equal(1, Manager_Game.Instance.Player.PlaneID);
+        Assert.Equal(3, GameSave.Instance().CurrentPlaneID);
+        Assert.Equal(3, Manager_Game.Instance.Player.PlaneID);
     }
 
     /// <summary> Job 14: what the player did is all there after the program is started again. </summary>
@@ -153,7 +156,7 @@ public class FinishTests
         Crash();
         GameRun.Do("wait 3.1", "tap noRebornBtn");
         PlayToFinish("tap reStartBtn");
-        // The revive unlocked bullet 1 (task -4) and the two rounds plane 1 (task 3).
+        // The revive unlocked bullet 3 (task -4) and the two rounds plane 3 (task 3).
         GameRun.Do("tap returnChoiceBtn", "tap PlaneBtn(Clone) 3", "tap bulletToggle", "tap BulletBtn(Clone) 3", "tap exitBtn");
         GameSave.Instance().Gold += 300;
         GameRun.Do("tap btn_Strengthen", "tap stengthenPowerBtn", "tap stengthenSpeedBtn", "tap exitBtn", "tap btn_Setting", "wait 1", "tap Sound", "tap Music");
@@ -168,9 +171,9 @@ public class FinishTests
         Assert.Equal(gold, save.Gold);
         Assert.Equal(1, save.PowerStrengthenLevel);
         Assert.Equal(1, save.SpeedStrengthenLevel);
-        Assert.Equal(1, save.CurrentPlaneID);
-        Assert.Equal(1, Manager_Game.Instance.Player.PlaneID);
-        Assert.Equal(1, save.CurrentBulletID);
+        Assert.Equal(3, save.CurrentPlaneID);
+        Assert.Equal(3, Manager_Game.Instance.Player.PlaneID);
+        Assert.Equal(3, save.CurrentBulletID);
         Assert.False(save.SoundVolume);
         Assert.False(save.MusiVolume);
         Assert.Equal(total, Task(1).GetNowEvent().EventValue);

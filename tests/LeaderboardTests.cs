@@ -18,7 +18,8 @@ public class LeaderboardTests
 
         Assert.Contains("Social.ShowLeaderboardUI: no scores", GameRun.Do("tap btn_Setting", "tap Rank"));
         GameCenterManager.Instance.ReportScore(120, ok => { });
-        Assert.Contains("Social.ShowLeaderboardUI: Best_Score1: 1. 120", GameRun.Do("tap Rank"));
+        GameCenterManager.Instance.ReportScore(75, ok => { });
+        Assert.Contains("Social.ShowLeaderboardUI: Best_Score1: 1. 120", GameRun.Do("tap Rank").Split('\n'));
     }
 
     /// <summary> A report answers the callback and reloads the board; the other calls run signed in, and not signed in a report answers false. </summary>
@@ -35,7 +36,7 @@ public class LeaderboardTests
         ILeaderboard board = Social.CreateLeaderboard();
         board.id = "Best_Score1";
         board.LoadScores(null);
-        Assert.Equal(2, board.scores.Length);
+        Assert.Single(board.scores);
         Assert.Equal(board.scores[0].value, center.MaxScore);
         Assert.Equal(board.localUserScore.value, center.LocalScore);
         Assert.Equal(board.localUserScore.rank, center.Rank);

@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.Audio;
@@ -14,6 +15,12 @@ public class LobbyTests
     static T Field<T>(object on, string name)
     {
         return (T)on.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(on);
+    }
+
+    /// <summary> The state shown on each button of that name, in order. </summary>
+    static string States(string screen, string button)
+    {
+        return string.Join(" ", screen.Replace("\r", "").Split("[" + button + "]\n  state: ").Skip(1).Select(part => part.Split('\n')[0]));
     }
 
     static float Mixer(string name)
@@ -107,20 +114,19 @@ public class LobbyTests
 
         string shown = GameRun.Do("tap btn_Choice", "screen");
         Assert.True(ManagerChoice_Scene.Instance.planecamerasDict[0].enabled);
-        int buttons = shown.Split("[PlaneBtn(Clone)]").Length + shown.Split("[BulletBtn(Clone)]").Length - 2;
-        Assert.Equal(Manager_DailyTask.Instance().GetTaskList().Count, buttons);
-        Assert.Contains("[PlaneBtn(Clone)]\n  state: Selected", shown.Replace("\r", ""));
-        Assert.Contains("[BulletBtn(Clone)]\n  state: Selected", shown.Replace("\r", ""));
+        Assert.Equal("Selected Locked Locked Locked Unlocked Locked", States(shown, "PlaneBtn(Clone)"));
+        Assert.Equal("Selected Locked Locked Unlocked", States(shown, "BulletBtn(Clone)"));
 
         Player before = Manager_Game.Instance.Player;
         string plane = GameRun.Do("tap PlaneBtn(Clone) 4", "screen");
-        Assert.Equal(2, GameSave.Instance().CurrentPlaneID);
-        Assert.Equal(2, Manager_Game.Instance.Player.PlaneID);
+        Assert.Equal(4, GameSave.Instance().CurrentPlaneID);
+        Assert.Equal(4, Manager_Game.Instance.Player.PlaneID);
         Assert.False(before.gameObject.activeSelf);
-        Assert.Contains("tipText: Swift", plane);
+        Assert.Contains("tipText: Hawk", plane);
         string bullet = GameRun.Do("tap BulletBtn(Clone) 3", "screen");
-        Assert.Equal(1, GameSave.Instance().CurrentBulletID);
-        Assert.Contains("tipText: Explosive bullet", bullet);
+        Assert.Equal(3, GameSave.Instance().CurrentBulletID);
+        Assert.Contains("tipText: Heavy bullet", bullet);
+        Assert.Equal("Unlocked Locked Locked Selected", States(bullet, "BulletBtn(Clone)"));
 
         string task = GameRun.Do("tap PlaneBtn(Clone) 3", "screen");
         Assert.Contains("UI_Task\n  infoText: Play 2 rounds\n  numberText: 1/2", task.Replace("\r", ""));
@@ -136,13 +142,13 @@ public class LobbyTests
         Assert.Equal(0f, bar.value);
         Assert.True(Field<Toggle[]>(ui, "childToggles")[0].isOn);
         // The equipped plane's preview turns from where the last tap set it.
-        Assert.True(Mathf.Abs(Mathf.DeltaAngle(ManagerChoice_Scene.Instance.planesDict[2].eulerAngles.y, -135f)) > 10f);
+        Assert.True(Mathf.Abs(Mathf.DeltaAngle(ManagerChoice_Scene.Instance.planesDict[4].eulerAngles.y, -135f)) > 10f);
 
         GameRun.Do("tap exitBtn");
         string home = GameRun.Do("screen");
         Assert.StartsWith("UI_Lobby", home);
         Assert.Contains("fireInfoText: X3", home);
-        Assert.Equal(2, Manager_Game.Instance.Player.PlaneID);
+        Assert.Equal(4, Manager_Game.Instance.Player.PlaneID);
         Assert.False(ManagerChoice_Scene.Instance.planecamerasDict[0].enabled);
     }
 

@@ -95,15 +95,16 @@ public class RoundTests
         Assert.Equal(20 + 80 * Plane.flyTimer / 210, Plane.Movement.Speed, 3);
     }
 
-    /// <summary> Job 7: no block ahead, no fire; a block ahead is shot, each hit scores, the break adds the rest. </summary>
+    /// <summary> Job 7: no block ahead (the lobby), no fire; a block ahead is shot, each hit scores, the break adds the rest. </summary>
     [Fact]
     public void TheGunFiresOnlyAtABlockAheadAndBreaksIt()
     {
         GameRun.Start();
-        GameRun.Do("tap btn_Start", "drag 2000 2000", "wait 1.5");
+        GameRun.Do("wait 1.5");
         Assert.False(Plane.Weapen.IsFiring);
         Assert.Empty(SceneHost.FindAll<Bullet>(false));
 
+        GameRun.Do("tap btn_Start");
         Steer(0, -7);
         Assert.True(Plane.Weapen.IsFiring);
         PropObstacle target = Blocks(Line(0)).First(b => Mathf.Abs(b.transform.position.x) < 1 && b.transform.position.y < -7);
@@ -118,6 +119,10 @@ public class RoundTests
         Assert.Contains(SceneHost.FindAll<AEffect>(false), e => e.name.StartsWith("BrokenEffect"));
         Assert.Contains(SceneHost.FindAll<AudioSource>(false), s => s.isPlaying && s.clip.name == "Broken");
         Assert.Equal(1, TaskValue(-2));
+
+        // Through the cell of the block it shot down, the plane flies on past the wall.
+        WaitUntil(() => Plane.transform.position.z > 255);
+        Assert.False(Manager_Game.Instance.cameraFollow.DeathTween);
     }
 
     /// <summary> Job 8: the player shoots line 5's item block: its effect lasts 10 s. </summary>

@@ -87,9 +87,9 @@ namespace UnityEngine
         {
             foreach (RequireComponent required in type.GetCustomAttributes(typeof(RequireComponent), true))
             {
-                if (required.m_Type0 != null && GetComponent(required.m_Type0) == null)
+                if (required.type != null && GetComponent(required.type) == null)
                 {
-                    AddComponent(required.m_Type0);
+                    AddComponent(required.type);
                 }
             }
             if (typeof(Transform).IsAssignableFrom(type))

@@ -6,9 +6,7 @@ namespace UnityEngine
 {
     public enum ForceMode
     {
-        Force,
         Acceleration,
-        Impulse,
         VelocityChange,
     }
 
@@ -17,8 +15,6 @@ namespace UnityEngine
         public Vector3 velocity;
         public Vector3 angularVelocity;
         public bool freezeRotation;
-        public bool isKinematic;
-        public float mass = 1f;
 
         public Vector3 position
         {
@@ -29,14 +25,8 @@ namespace UnityEngine
         {
             switch (mode)
             {
-                case ForceMode.Force:
-                    velocity += force / mass * Time.fixedDeltaTime;
-                    break;
                 case ForceMode.Acceleration:
                     velocity += force * Time.fixedDeltaTime;
-                    break;
-                case ForceMode.Impulse:
-                    velocity += force / mass;
                     break;
                 case ForceMode.VelocityChange:
                     velocity += force;
@@ -70,12 +60,11 @@ namespace UnityEngine
 
     public class SphereCollider : Collider
     {
-        public Vector3 center;
         public float radius = 0.5f;
 
         internal override void GetSphere(out Vector3 worldCenter, out float worldRadius)
         {
-            worldCenter = transform.TransformPoint(center);
+            worldCenter = transform.position;
             Vector3 s = transform.lossyScale;
             worldRadius = radius * Mathf.Max(Mathf.Abs(s.x), Mathf.Abs(s.y), Mathf.Abs(s.z));
         }
@@ -89,9 +78,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider;
-        public Vector3 point;
-        public float distance;
-
     }
 
     public static class Physics
@@ -158,10 +144,7 @@ namespace UnityEngine
             {
                 Vector3 start = body.transform.position;
                 from[body] = start;
-                if (!body.isKinematic)
-                {
-                    body.transform.position = start + body.velocity * dt;
-                }
+                body.transform.position = start + body.velocity * dt;
             }
             List<Collider> colliders = LiveColliders();
             HashSet<long> now = new HashSet<long>();
@@ -255,16 +238,6 @@ namespace UnityEngine
                 Mathf.Min(DistanceToSegment(p, a, a + v), DistanceToSegment(p, a + u, a + u + v)));
         }
 
-        static RaycastHit Hit(Collider c, Vector3 center, float r, Vector3 origin, Vector3 direction)
-        {
-            Vector3 toward = origin - center;
-            RaycastHit hit = new RaycastHit();
-            hit.collider = c;
-            hit.point = toward.sqrMagnitude > 0 ? center + toward.normalized * r : center;
-            hit.distance = Mathf.Max(0, Vector3.Dot(center - origin, direction.normalized) - r);
-            return hit;
-        }
-
         public static RaycastHit[] SphereCastAll(Vector3 origin, float radius, Vector3 direction, float maxDistance = Mathf.Infinity)
         {
             Vector3 end = origin + direction.normalized * Mathf.Min(maxDistance, 1e5f);
@@ -274,7 +247,7 @@ namespace UnityEngine
                 c.GetSphere(out Vector3 center, out float r);
                 if (DistanceToSegment(center, origin, end) <= r + radius)
                 {
-                    hits.Add(Hit(c, center, r, origin, direction));
+                    hits.Add(new RaycastHit { collider = c });
                 }
             }
             return hits.ToArray();
@@ -289,7 +262,7 @@ namespace UnityEngine
                 c.GetSphere(out Vector3 center, out float r);
                 if (DistanceToParallelogram(center, point1, point2 - point1, sweep) <= r + radius)
                 {
-                    hits.Add(Hit(c, center, r, point1, direction));
+                    hits.Add(new RaycastHit { collider = c });
                 }
             }
             return hits.ToArray();

@@ -104,7 +104,6 @@ namespace UnityEngine
             }
             pendingDestroy.Clear();
             Input.EndFrame();
-            Time.frameCount++;
         }
 
         /// <summary> Host side: ends the scene. Everything is destroyed, and time, input and physics start over. </summary>
@@ -126,7 +125,6 @@ namespace UnityEngine
             loaded = false;
             clock = fixedClock = 0;
             Time.time = Time.deltaTime = 0;
-            Time.frameCount = 0;
             Input.Reset();
             Resources.Clear();
             Social.Reset();

@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine: Transform and RectTransform, a real hierarchy of local poses.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -11,7 +10,7 @@ namespace UnityEngine
         Self,
     }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         [NonSerialized]
         internal Vector3 localPos = Vector3.zero;
@@ -246,11 +245,6 @@ namespace UnityEngine
                 parentTransform.children.Add(this);
             }
         }
-
-        public IEnumerator GetEnumerator()
-        {
-            return new List<Transform>(children).GetEnumerator();
-        }
     }
 
     public class RectTransform : Transform
@@ -258,29 +252,20 @@ namespace UnityEngine
         public enum Axis
         {
             Horizontal,
-            Vertical,
         }
 
         public Vector2 anchorMin = new Vector2(0.5f, 0.5f);
         public Vector2 anchorMax = new Vector2(0.5f, 0.5f);
-        public Vector2 pivot = new Vector2(0.5f, 0.5f);
         public Vector2 sizeDelta = new Vector2(100, 100);
 
         public Rect rect
         {
-            get { return new Rect(-sizeDelta.x * pivot.x, -sizeDelta.y * pivot.y, sizeDelta.x, sizeDelta.y); }
+            get { return new Rect(-sizeDelta.x / 2, -sizeDelta.y / 2, sizeDelta.x, sizeDelta.y); }
         }
 
         public void SetSizeWithCurrentAnchors(Axis axis, float size)
         {
-            if (axis == Axis.Horizontal)
-            {
-                sizeDelta = new Vector2(size, sizeDelta.y);
-            }
-            else
-            {
-                sizeDelta = new Vector2(sizeDelta.x, size);
-            }
+            sizeDelta = new Vector2(size, sizeDelta.y);
         }
     }
 }

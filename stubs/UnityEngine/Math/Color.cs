@@ -1,11 +1,10 @@
 // Stand-in for the Unity engine: Color.
 using System;
-using System.Globalization;
 
 namespace UnityEngine
 {
     /// <summary>An RGBA colour with float components, nominally in [0, 1].</summary>
-    public struct Color : IEquatable<Color>
+    public struct Color
     {
         public float r;
         public float g;
@@ -40,12 +39,6 @@ namespace UnityEngine
         /// <summary>Opaque colour from hue, saturation and value, each in [0, 1].</summary>
         public static Color HSVToRGB(float H, float S, float V)
         {
-            return HSVToRGB(H, S, V, true);
-        }
-
-        /// <summary>As HSVToRGB(H, S, V); without hdr the components are clamped to [0, 1].</summary>
-        public static Color HSVToRGB(float H, float S, float V, bool hdr)
-        {
             float rr, gg, bb;
             if (S == 0f)
             {
@@ -71,23 +64,7 @@ namespace UnityEngine
                     default: rr = V; gg = p; bb = q; break;
                 }
             }
-            if (!hdr)
-            {
-                rr = Mathf.Clamp01(rr);
-                gg = Mathf.Clamp01(gg);
-                bb = Mathf.Clamp01(bb);
-            }
             return new Color(rr, gg, bb, 1f);
-        }
-
-        public bool Equals(Color other)
-        {
-            return r.Equals(other.r) && g.Equals(other.g) && b.Equals(other.b) && a.Equals(other.a);
-        }
-
-        public override string ToString()
-        {
-            return string.Format(CultureInfo.InvariantCulture, "RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a);
         }
     }
 }

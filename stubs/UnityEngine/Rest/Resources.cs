@@ -15,11 +15,6 @@ namespace UnityEngine
         {
             this.text = text ?? string.Empty;
         }
-
-        public override string ToString()
-        {
-            return text;
-        }
     }
 
     public static class Resources

@@ -171,7 +171,7 @@ namespace UnityEngine
             return new Board();
         }
 
-        /// <summary> Keeps the score for the board and answers true. </summary>
+        /// <summary> Keeps the player's best score for the board and answers true. </summary>
         public static void ReportScore(long score, string board, Action<bool> callback)
         {
             string key = board ?? string.Empty;
@@ -182,7 +182,11 @@ namespace UnityEngine
                 boards[key] = list;
                 boardOrder.Add(key);
             }
-            list.Add(new Reported { value = score, userID = LocalId });
+            if (!list.Exists(r => r.userID == LocalId && r.value >= score))
+            {
+                list.RemoveAll(r => r.userID == LocalId);
+                list.Add(new Reported { value = score, userID = LocalId });
+            }
             if (callback != null)
             {
                 callback(true);

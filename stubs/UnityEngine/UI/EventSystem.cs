@@ -7,7 +7,7 @@ namespace UnityEngine.EventSystems
 {
     public class EventSystem
     {
-        static EventSystem s_Current;
+        static EventSystem instance;
 
         /// <summary> Host side: true while the pointer presses on a UI element. </summary>
         public bool pointerOverUI;
@@ -17,11 +17,11 @@ namespace UnityEngine.EventSystems
         {
             get
             {
-                if (s_Current == null)
+                if (instance == null)
                 {
-                    s_Current = new EventSystem();
+                    instance = new EventSystem();
                 }
-                return s_Current;
+                return instance;
             }
         }
 

@@ -8,12 +8,12 @@ namespace UnityEngine.UI
     public class Graphic : MonoBehaviour
     {
         [SerializeField]
-        Color m_Color = Color.white;
+        Color colorValue = Color.white;
 
         public virtual Color color
         {
-            get { return m_Color; }
-            set { m_Color = value; }
+            get { return colorValue; }
+            set { colorValue = value; }
         }
     }
 
@@ -24,62 +24,62 @@ namespace UnityEngine.UI
     public class Text : MaskableGraphic
     {
         [SerializeField]
-        string m_Text = string.Empty;
+        string textValue = string.Empty;
         [SerializeField]
-        int m_FontSize = 14;
+        int fontSizeValue;
 
         public virtual string text
         {
-            get { return m_Text; }
-            set { m_Text = value ?? string.Empty; }
+            get { return textValue; }
+            set { textValue = value ?? string.Empty; }
         }
 
         public int fontSize
         {
-            get { return m_FontSize; }
-            set { m_FontSize = value; }
+            get { return fontSizeValue; }
+            set { fontSizeValue = value; }
         }
     }
 
     public class Image : MaskableGraphic
     {
         [SerializeField]
-        Sprite m_Sprite;
+        Sprite spriteValue;
         [SerializeField]
-        float m_FillAmount = 1f;
+        float fillAmountValue;
 
         public Sprite sprite
         {
-            set { m_Sprite = value; }
+            set { spriteValue = value; }
         }
 
         /// <summary> Kept between 0 and 1. </summary>
         public float fillAmount
         {
-            get { return m_FillAmount; }
-            set { m_FillAmount = value < 0f ? 0f : (value > 1f ? 1f : value); }
+            get { return fillAmountValue; }
+            set { fillAmountValue = value < 0f ? 0f : (value > 1f ? 1f : value); }
         }
     }
 
     public class RawImage : MaskableGraphic
     {
         [SerializeField]
-        Texture m_Texture;
+        Texture textureValue;
 
         public Texture texture
         {
-            set { m_Texture = value; }
+            set { textureValue = value; }
         }
     }
 
     public class Shadow : MonoBehaviour
     {
         [SerializeField]
-        Vector2 m_EffectDistance = new Vector2(1f, -1f);
+        Vector2 effectDistanceValue;
 
         public Vector2 effectDistance
         {
-            set { m_EffectDistance = value; }
+            set { effectDistanceValue = value; }
         }
     }
 

@@ -8,29 +8,29 @@ namespace UnityEngine.UI
     public class LayoutGroup : MonoBehaviour
     {
         [SerializeField]
-        RectOffset m_Padding = new RectOffset();
+        RectOffset paddingValue = new RectOffset();
 
         public RectOffset padding
         {
-            get { return m_Padding; }
+            get { return paddingValue; }
         }
     }
 
     public class GridLayoutGroup : LayoutGroup
     {
         [SerializeField]
-        Vector2 m_CellSize = new Vector2(100f, 100f);
+        Vector2 cellSizeValue;
         [SerializeField]
-        Vector2 m_Spacing = Vector2.zero;
+        Vector2 spacingValue;
 
         public Vector2 cellSize
         {
-            set { m_CellSize = value; }
+            set { cellSizeValue = value; }
         }
 
         public Vector2 spacing
         {
-            set { m_Spacing = value; }
+            set { spacingValue = value; }
         }
     }
 }

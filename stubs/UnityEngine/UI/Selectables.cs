@@ -18,11 +18,11 @@ namespace UnityEngine.UI
         }
 
         [NonSerialized]
-        ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
+        ButtonClickedEvent onClickValue = new ButtonClickedEvent();
 
         public ButtonClickedEvent onClick
         {
-            get { return m_OnClick; }
+            get { return onClickValue; }
         }
     }
 
@@ -33,33 +33,33 @@ namespace UnityEngine.UI
         }
 
         [SerializeField]
-        bool m_IsOn;
+        bool isOnValue;
         [SerializeField]
-        ToggleGroup m_Group;
+        ToggleGroup groupValue;
         [NonSerialized]
-        ToggleEvent m_OnValueChanged = new ToggleEvent();
+        ToggleEvent onValueChangedValue = new ToggleEvent();
 
         public ToggleEvent onValueChanged
         {
-            get { return m_OnValueChanged; }
+            get { return onValueChangedValue; }
         }
 
         public ToggleGroup group
         {
-            get { return m_Group; }
+            get { return groupValue; }
             set
             {
-                if (m_Group)
+                if (groupValue)
                 {
-                    m_Group.Unregister(this);
+                    groupValue.Unregister(this);
                 }
-                m_Group = value;
-                if (m_Group)
+                groupValue = value;
+                if (groupValue)
                 {
-                    m_Group.Register(this);
-                    if (m_IsOn)
+                    groupValue.Register(this);
+                    if (isOnValue)
                     {
-                        m_Group.TurnOthersOff(this);
+                        groupValue.TurnOthersOff(this);
                     }
                 }
             }
@@ -71,31 +71,31 @@ namespace UnityEngine.UI
         /// </summary>
         public bool isOn
         {
-            get { return m_IsOn; }
+            get { return isOnValue; }
             set
             {
-                if (m_Group)
+                if (groupValue)
                 {
-                    m_Group.Register(this);
+                    groupValue.Register(this);
                 }
-                if (m_IsOn == value)
+                if (isOnValue == value)
                 {
                     return;
                 }
-                m_IsOn = value;
-                if (value && m_Group)
+                isOnValue = value;
+                if (value && groupValue)
                 {
-                    m_Group.TurnOthersOff(this);
+                    groupValue.TurnOthersOff(this);
                 }
-                m_OnValueChanged.Invoke(value);
+                onValueChangedValue.Invoke(value);
             }
         }
 
         void OnEnable()
         {
-            if (m_Group)
+            if (groupValue)
             {
-                m_Group.Register(this);
+                groupValue.Register(this);
             }
         }
     }
@@ -134,13 +134,13 @@ namespace UnityEngine.UI
     public class Scrollbar : Selectable
     {
         [SerializeField]
-        float m_Value;
+        float scrollValue;
 
         /// <summary> The scroll position, kept between 0 and 1. </summary>
         public float value
         {
-            get { return m_Value; }
-            set { m_Value = value < 0f ? 0f : (value > 1f ? 1f : value); }
+            get { return scrollValue; }
+            set { scrollValue = value < 0f ? 0f : (value > 1f ? 1f : value); }
         }
     }
 }
