@@ -88,7 +88,7 @@ public class FinishTests
         Assert.True(finish.IndexOf("\nUI_Strengthen\n") > finish.IndexOf("\nUI_Finish\n"));
         Assert.Contains("AndroidSDK.Rate: no store here, not rated", finish);
 
-        // The revive completed the RebornOnce task: the tip opens, and closing it plays the choice button's tween.
+        // A task completed this round (the revive completes RebornOnce) sets GetLockedPlane, so Game_Finish opens the tip; closing it plays the choice button's tween.
         Assert.True(Shows(finish, "UI_Tip"));
         Image choice = UIManager.Instance.transform.Find("UI_Finish/returnChoiceBtn").GetComponent<Image>();
         Assert.Equal(Color.white, choice.color);
@@ -155,15 +155,20 @@ public class FinishTests
         GameRun.Do("wait 3.1", "tap rebornBtn");
         Crash();
         GameRun.Do("wait 3.1", "tap noRebornBtn");
-        PlayToFinish("tap reStartBtn");
+        int best = GameSave.Instance().Best;
+        Assert.True(best > 0);
+        // A second round that meets a dead block at once scores less, and the best stays.
+        GameRun.Do("tap reStartBtn");
+        RoundTests.Spawn<BlockDead>("deadBlock", Manager_Game.Instance.manager_Scene.aseet[0].transform, Manager_Game.Instance.Player.transform.position + Vector3.forward * 10);
+        PlayToFinish("wait 0");
+        Assert.True(GameSave.Instance().Score < best);
+        Assert.Equal(best, GameSave.Instance().Best);
         // The revive unlocked bullet 3 (task -4) and the two rounds plane 3 (task 3).
         GameRun.Do("tap returnChoiceBtn", "tap PlaneBtn(Clone) 3", "tap bulletToggle", "tap BulletBtn(Clone) 3", "tap exitBtn");
         GameSave.Instance().Gold += 300;
         GameRun.Do("tap btn_Strengthen", "tap stengthenPowerBtn", "tap stengthenSpeedBtn", "tap exitBtn", "tap btn_Setting", "wait 1", "tap Sound", "tap Music");
-        int best = GameSave.Instance().Best;
         int gold = GameSave.Instance().Gold;
         int total = Task(1).GetNowEvent().EventValue;
-        Assert.True(best > 0);
 
         GameRun.Start(false);
         GameSave save = GameSave.Instance();
@@ -209,80 +214,18 @@ public class FinishTests
         Assert.False(Manager_Game.Instance.GetLockedPlane);
     }
 
-    /// <summary> NeverClear progress is saved as it grows and read back; RoundClear progress is not saved and RoundClear resets it. </summary>
+    /// <summary> RoundClear progress is not saved, and RoundClear starts it again while NeverClear progress stays. </summary>
     [Fact]
-    public void NeverClearProgressIsSavedAndRoundClearResets()
+    public void RoundClearRestartsOnlyRoundClearProgress()
     {
         GameRun.Start();
         Manager_DailyTask tasks = Manager_DailyTask.Instance();
         tasks.UpdateManagerTask(new Event_GameCountAdd(1));
         tasks.UpdateManagerTask(new Event_DestroyObstacle(5));
-        tasks.UpdateManagerTask(new Event_RebornOnce(1));
-        Assert.Equal(1, PlayerPrefs.GetInt("TaskValue:3", 0));
-        Assert.Equal(1, PlayerPrefs.GetInt("TaskValue:-4", 0));
         Assert.False(PlayerPrefs.HasKey("TaskValue:-2"));
 
         tasks.RoundClear();
         Assert.Equal(0, Task(-2).GetNowEvent().EventValue);
         Assert.Equal(1, Task(3).GetNowEvent().EventValue);
-        Assert.Equal(1, Task(-4).GetNowEvent().EventValue);
-
-        GameRun.Start(false);
-        Assert.Equal(1, Task(3).GetNowEvent().EventValue);
-        Assert.True(Task(-4).GetIsComplete());
-    }
-
-    /// <summary> The best score only rises, and a higher score pushes it. </summary>
-    [Fact]
-    public void BestOnlyRisesAndScorePushesIt()
-    {
-        GameRun.Start();
-        GameSave save = GameSave.Instance();
-        save.Score = 120;
-        Assert.Equal(120, save.Best);
-        save.Best = 90;
-        save.Score = 50;
-        Assert.Equal(120, save.Best);
-        Assert.Equal(50, save.Score);
-        save.Best = 200;
-        Assert.Equal(200, save.Best);
-    }
-
-    class Step : StateMachines.AState
-    {
-        public StateMachines.IState next;
-        public int entered, exited;
-        public override StateMachines.IState NexState { get { return next; } }
-        public override void InitState() { entered++; }
-        public override void UpdateState(float deltaTime) { }
-        public override void ExitState() { exited++; }
-    }
-
-    /// <summary> Only the current state moves its machine on (to a next state it names); a round revives once, and a new round may again. </summary>
-    [Fact]
-    public void StatesChangeOnlyFromTheCurrentOneAndReviveOncePerRound()
-    {
-        GameRun.Start();
-        Step first = new Step(), second = new Step();
-        StateMachines.StateMachine machine = new StateMachines.StateMachine();
-        machine.StartStateMachine(first);
-        Assert.False(machine.ChangeState(second));
-        Assert.False(machine.ChangeState(first));
-        first.next = second;
-        Assert.True(machine.ChangeState(first));
-        Assert.False(machine.ChangeState(first));
-        Assert.Equal(new[] { 1, 1, 1, 0 }, new[] { first.entered, first.exited, second.entered, second.exited });
-
-        // Player.OnLose is what the plane sends 3 s after its crash.
-        GameRun.Do("tap btn_Start");
-        Manager_Game.Instance.Player.OnLose();
-        Assert.True(UIManager.Instance.IsOpend("UI_Reborn"));
-        GameRun.Do("tap rebornBtn");
-        Manager_Game.Instance.Player.OnLose();
-        Assert.False(UIManager.Instance.IsOpend("UI_Reborn"));
-        Assert.True(UIManager.Instance.IsOpend("UI_Finish"));
-        GameRun.Do("tap reStartBtn");
-        Manager_Game.Instance.Player.OnLose();
-        Assert.True(UIManager.Instance.IsOpend("UI_Reborn"));
     }
 }

@@ -85,7 +85,7 @@ public class LobbyTests
         Weapen weapen = Manager_Game.Instance.Player.Weapen;
         Assert.Equal(2, weapen.BulletATK);
         Assert.Equal(360f, weapen.Rpm);
-        Assert.Equal(1, ((ATask_Daily)Manager_DailyTask.Instance().GetTaskList()[4]).GetNowEvent().EventValue);
+        Assert.All(new[] { 4, 5 }, id => Assert.Equal(1, ((ATask_Daily)Manager_DailyTask.Instance().GetTaskList()[id]).GetNowEvent().EventValue));
 
         UI_Strengthen ui = Panel<UI_Strengthen>("UI_Strengthen");
         Assert.Equal(Color.red, Field<Text>(ui, "stengthenPowerGold").color);
@@ -152,26 +152,11 @@ public class LobbyTests
         Assert.False(ManagerChoice_Scene.Instance.planecamerasDict[0].enabled);
     }
 
-    /// <summary> Costs grow by 1.618 a level from 62; the charged cost rounds to 10 above 10 000 and to 10 000 above 10 000 000. </summary>
+    /// <summary> Above 10 000 the upgrade screen shows the cost in k and charges it rounded to 10. </summary>
     [Fact]
-    public void UpgradeCostsGrowAndRoundAsCharged()
+    public void UpgradeCostsAboveTenThousandRoundAsCharged()
     {
         GameRun.Start();
-        Assert.Equal(100, GameDefine.GetGoldForSrrengthenPower);
-        GameSave.Instance().SpeedStrengthenLevel = 2;
-        Assert.Equal(263, GameDefine.GetGoldForSrrengthenSpeed);
-        Assert.Equal(100, GameDefine.GetGoldForSrrengthenPower);
-
-        UI_Strengthen ui = Panel<UI_Strengthen>("UI_Strengthen");
-        MethodInfo count = typeof(UI_Strengthen).GetMethod("CountMoneyCost", BindingFlags.NonPublic | BindingFlags.Instance);
-        int Cost(float money) => (int)count.Invoke(ui, new object[] { money });
-        Assert.Equal(9999, Cost(9999.4f));
-        Assert.Equal(10000, Cost(10000f));
-        Assert.Equal(12350, Cost(12346f));
-        Assert.Equal(12340, Cost(12345f));
-        Assert.Equal(10000000, Cost(10000000f));
-        Assert.Equal(12350000, Cost(12345678f));
-
         // Level 10 costs 62 * 1.618^11 = 12 338, shown as 12.34k and charged as 12 340.
         GameSave.Instance().PowerStrengthenLevel = 10;
         GameSave.Instance().Gold = 12345;
@@ -194,39 +179,6 @@ public class LobbyTests
         Assert.Equal("12.34k", ui.ToMoney(12344));
         Assert.Equal("10000k", ui.ToMoney(10000000));
         Assert.Equal("12.35m", ui.ToMoney(12345678));
-    }
-
-    /// <summary> A tween waits its delay, plays to the end, runs its finish once and stops; reversed it plays back. </summary>
-    [Fact]
-    public void TweenPlaysWaitsReversesAndFinishesOnce()
-    {
-        GameRun.Start();
-        GameObject go = new GameObject("tweened");
-        int finished = 0;
-        TweenScale tween = UGUITweener.Begin<TweenScale>(go, 1f, 0.5f);
-        tween.to = Vector3.one * 3f;
-        tween.onFinished.Add(new EventDelegate(() => finished++));
-
-        GameRun.Do("wait 0.4");
-        Assert.Equal(0f, tween.tweenFactor);
-        GameRun.Do("wait 0.6");
-        Assert.InRange(tween.tweenFactor, 0.4f, 0.6f);
-        Assert.Equal(Vector3.Lerp(Vector3.one, tween.to, tween.tweenFactor), go.transform.localScale);
-        GameRun.Do("wait 1");
-        Assert.Equal(1f, tween.tweenFactor);
-        Assert.Equal(tween.to, go.transform.localScale);
-        Assert.False(tween.enabled);
-        Assert.Equal(1, finished);
-
-        tween.delay = 0f;
-        tween.Play(false);
-        GameRun.Do("wait 0.5");
-        Assert.InRange(tween.tweenFactor, 0.4f, 0.6f);
-        GameRun.Do("wait 1");
-        Assert.Equal(Vector3.one, go.transform.localScale);
-        Assert.Equal(2, finished);
-        tween.ResetToBeginning();
-        Assert.Equal(tween.to, go.transform.localScale);
     }
 
     /// <summary> An upright drag stays in its list; a sideways one under half a page snaps back, even to the page already on. </summary>

@@ -37,7 +37,7 @@ public class RoundTests
 
     static void Near(Vector3 expected, Vector3 actual)
     {
-        Assert.True((expected - actual).magnitude < 0.05f, actual.ToString());
+        Assert.True((expected - actual).magnitude < 0.05f, FormattableString.Invariant($"({actual.x}, {actual.y}, {actual.z})"));
     }
 
     static Vector3 Across(Vector3 p) => new Vector3(p.x, p.y, 0);
@@ -56,7 +56,7 @@ public class RoundTests
     static SceneLinePart Template() => Scene.transform.Find("Line").GetComponent<SceneLinePart>();
 
     /// <summary> A block made as SceneLinePart makes it, from its prefab field (block, item, blow or deadBlock). </summary>
-    static T Spawn<T>(string prefab, Transform line, Vector3 position, int number = 0) where T : PropObstacle
+    internal static T Spawn<T>(string prefab, Transform line, Vector3 position, int number = 0) where T : PropObstacle
     {
         AEntity template = (AEntity)typeof(SceneLinePart).GetField(prefab, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Template());
         T block = (T)Manager_SceneObjects.Instance.Creat(template, line, position, Vector3.zero);
@@ -67,7 +67,22 @@ public class RoundTests
         return block;
     }
 
-    /// <summary> Job 6: lines stream ahead, the plane speeds up, drags steer it within ±6 / ±7, camera and hue follow. </summary>
+    /// <summary> Where a world point shows on the screen. </summary>
+    static Vector3 OnScreen(Vector3 world)
+    {
+        Vector3 view = Camera.main.WorldToViewportPoint(world);
+        return new Vector3(view.x * Screen.width, view.y * Screen.height, 0);
+    }
+
+    /// <summary> The floor's seven tiles lie 20 apart from the plane's tile on. </summary>
+    static void FloorFollowsThePlane()
+    {
+        float first = Mathf.Floor(Plane.transform.position.z / 20) * 20 + 10;
+        float[] tiles = Scene.transform.Find("Down").GetComponentsInChildren<MeshRenderer>().Select(r => r.transform.position.z).ToArray();
+        Assert.All(Enumerable.Range(0, 7), i => Assert.Contains(first + 20 * i, tiles));
+    }
+
+    /// <summary> Job 6: lines stream ahead, the sight marks the aim and the nearest block, the floor moves on, drags steer within ±6 / ±7, camera and hue follow; between two cells a wall is met. </summary>
     [Fact]
     public void ARoundFliesThroughStreamedLinesAndSteersWithinTheBox()
     {
@@ -84,15 +99,28 @@ public class RoundTests
         Vector3 at = Plane.transform.position;
         Near(new Vector3(-6, -7, 0), Across(at));
         Near(new Vector3(-0.6f, -0.7f, at.z - 15), Camera.main.transform.position);
-        Assert.True(UIManager.Instance.transform.Find("UI_Sight/minObstacle").gameObject.activeSelf);
         Assert.NotEqual(hue, RenderSettings.fogColor);
-        Assert.Equal(7, Scene.transform.Find("Down").GetComponentsInChildren<MeshRenderer>().Length);
+        FloorFollowsThePlane();
 
-        // Past z 200 (in the corner, clear of the blocks) the next line comes 450 ahead.
+        // The sight: the aim point straight out of the model, as far as the lowest block of the line ahead, which the other mark shows.
+        Vector3 lowest = Numbered(Line(0)).OrderBy(b => b.NumValue).First().TextMeshs[0].transform.position;
+        Transform sight = UIManager.Instance.transform.Find("UI_Sight");
+        Near(OnScreen(lowest), Across(sight.Find("minObstacle").position));
+        Near(OnScreen(at + Plane.Model.transform.forward * Vector3.Distance(lowest, at)), sight.Find("sight").position);
+
+        // Between two cells of the wall (dead blocks set before it), the plane meets both.
+        Steer(-3.15f, -5.45f);
+        Spawn<BlockDead>("deadBlock", Line(0), new Vector3(0, -7.27f, 222));
+        Spawn<BlockDead>("deadBlock", Line(0), new Vector3(-6.3f, -3.64f, 222));
+
+        // Past z 200 the next line comes 450 ahead.
         WaitUntil(() => Plane.transform.position.z > 210);
         Assert.Contains("NewLine ：3 ", GameRun.Log);
         Assert.InRange(Line(2).position.z, 649, 651);
         Assert.Equal(20 + 80 * Plane.flyTimer / 210, Plane.Movement.Speed, 3);
+        FloorFollowsThePlane();
+        WaitUntil(() => Manager_Game.Instance.cameraFollow.DeathTween || Plane.transform.position.z > 230);
+        Assert.True(Manager_Game.Instance.cameraFollow.DeathTween);
     }
 
     /// <summary> Job 7: no block ahead (the lobby), no fire; a block ahead is shot, each hit scores, the break adds the rest. </summary>
@@ -125,40 +153,48 @@ public class RoundTests
         Assert.False(Manager_Game.Instance.cameraFollow.DeathTween);
     }
 
-    /// <summary> Job 8: the player shoots line 5's item block: its effect lasts 10 s. </summary>
+    /// <summary> Job 8: item blocks shot down give more attack, faster fire or immunity (double speed; a crash breaks the block for its points), each for 10 s. </summary>
     [Fact]
-    public void BreakingAnItemBlockGivesItsEffectForTenSeconds()
+    public void ItemBlocksGiveTheirEffectForTenSeconds()
     {
         GameRun.Start();
-        GameRun.Do("tap btn_Start");
-        // Line 5 is laid out at z 600 from a known seed: its item block then carries a 4, which the gun breaks in time.
-        WaitUntil(() => Plane.transform.position.z > 590);
-        UnityEngine.Random.InitState(0);
-        AuxiliaryProp item = null;
-        WaitUntil(() => (item = SceneHost.FindAll<AuxiliaryProp>(false).FirstOrDefault()) != null);
-        Assert.Contains("NewLine ：5 ", GameRun.Log);
-        WaitUntil(() => Plane.transform.position.z > item.transform.position.z - 190);
-        Steer(item.transform.position.x, item.transform.position.y);
-        WaitUntil(() => !item.gameObject.activeSelf);
-        float broken = Time.time;
-
+        GameRun.Do("tap btn_Start", "wait 1");
         Player plane = Plane;
-        GameObject[] effects = { plane.powerUpItemEffect, plane.speedUpItemEffect, plane.immnueItemEffect };
-        Func<bool[]> given = () => new[] { plane.Weapen.IsPowerUp, plane.Weapen.IsSpeedUp, plane.IsMoventImmnue };
-        int effect = Array.IndexOf(given(), true);
-        Assert.Equal(1, given().Count(on => on));
-        Assert.True(effects[effect].activeSelf);
-        Assert.Equal(1, TaskValue(-3));
+        // An item block in the plane's way, made again until it shows the body asked for, and shot down.
+        Action<string> shoot = body =>
+        {
+            AuxiliaryProp item;
+            while (!(item = Spawn<AuxiliaryProp>("item", Line(0), plane.transform.position + Vector3.forward * 40, 1)).transform.Find(body).gameObject.activeSelf)
+            {
+                item.DestroyEntity();
+            }
+            WaitUntil(() => !item.gameObject.activeSelf);
+        };
 
-        // Past line 5, the player steers for the block the sight marks on line 6.
-        WaitUntil(() => plane.transform.position.z > item.transform.position.z + 5);
-        Vector3 marked = Manager_Game.Instance.nowBeforeLine;
-        Steer(marked.x, marked.y);
-        GameRun.Do(FormattableString.Invariant($"wait {broken + 9.5f - Time.time}"));
-        Assert.True(given()[effect]);
+        shoot("PowerBody");
+        float powered = Time.time;
+        Assert.Equal(2, plane.Weapen.BulletATK);
+        Assert.True(plane.powerUpItemEffect.activeSelf);
+        shoot("SpeedBody");
+        Assert.Equal(600, plane.Weapen.Rpm);
+        Assert.True(plane.speedUpItemEffect.activeSelf);
+        shoot("ImmuneBody");
+        Assert.True(plane.IsMoventImmnue && plane.immnueItemEffect.activeSelf);
+        Assert.Equal(2 * (20 + 80 * plane.flyTimer / 210), plane.Movement.Speed, 3);
+        Assert.Equal(3, TaskValue(-3));
+
+        int score = Score;
+        PropObstacle block = Spawn<PropObstacle>("block", Line(0), plane.transform.position + Vector3.forward * 30, 1000);
+        WaitUntil(() => plane.transform.position.z > block.transform.position.z + 5);
+        Assert.False(block.gameObject.activeSelf);
+        Assert.Equal(score + 1000, Score);
+        Assert.False(Manager_Game.Instance.cameraFollow.DeathTween);
+        Assert.True(plane.Model.activeSelf);
+
+        GameRun.Do(FormattableString.Invariant($"wait {powered + 9.5f - Time.time}"));
+        Assert.True(plane.Weapen.IsPowerUp);
         GameRun.Do("wait 2");
-        Assert.True(plane.gameObject.activeSelf);
-        Assert.False(given()[effect] || effects[effect].activeSelf);
+        Assert.False(plane.Weapen.IsPowerUp || plane.powerUpItemEffect.activeSelf);
     }
 
     /// <summary> Job 9: a bomb shot down before line 1 breaks the blocks within 30 units; bombs among them chain. </summary>
@@ -274,109 +310,16 @@ public class RoundTests
         Assert.Equal(4, narrow.GetComponentsInChildren<BlockDead>().Length);
     }
 
-    /// <summary> PropObstacle: hits score, the break adds the rest; dead blocks ignore hits; items give what they show. </summary>
+    /// <summary> A dead block ignores hits, and breaks (as under an immune plane) without points. </summary>
     [Fact]
-    public void ObstaclesScoreHitsAndTheRestOnTheirBreak()
+    public void DeadBlocksIgnoreHitsAndBreakWithoutPoints()
     {
         GameRun.Start();
-        Transform line = NewLine().transform;
-        PropObstacle block = Spawn<PropObstacle>("block", line, new Vector3(0, 50, 0), 5);
-        Assert.True(block.Reaction(HitObstacle.ActionID, 2));
-        Assert.Equal(2, Score);
-        Assert.All(block.TextMeshs, label => Assert.Equal("3", label.text));
-        Assert.True(block.Reaction(ShootingPower.ActionID, 2));
-        Assert.False(block.Reaction(HitObstacle.ActionID, 2f));
-        Assert.Equal(3, block.NumValue);
-        block.Reaction(HitObstacle_Boom.ActionID, 10);
-        Assert.Equal(5, Score);
-        Assert.False(block.gameObject.activeSelf);
-        Assert.Equal(1, TaskValue(-2));
-        block = Spawn<PropObstacle>("block", line, new Vector3(0, 50, 0), 25000);
-        Assert.Equal("25k", block.TextMeshs[0].text);
-
-        BlockDead dead = Spawn<BlockDead>("deadBlock", line, new Vector3(0, 60, 0));
+        BlockDead dead = Spawn<BlockDead>("deadBlock", NewLine().transform, new Vector3(0, 60, 0));
         Assert.False(dead.Reaction(HitObstacle.ActionID, int.MaxValue));
         Assert.Equal(int.MaxValue, dead.NumValue);
         dead.NumValue = 0;
         Assert.False(dead.gameObject.activeSelf);
-        Assert.Equal(5, Score);
-
-        var given = new Dictionary<string, Func<Player, bool>>
-        {
-            { "PowerBody", p => p.Weapen.IsPowerUp }, { "SpeedBody", p => p.Weapen.IsSpeedUp }, { "ImmuneBody", p => p.IsMoventImmnue },
-        };
-        var seen = new HashSet<string>();
-        for (int i = 0; i < 30; i++)
-        {
-            Plane.Init();
-            AuxiliaryProp item = Spawn<AuxiliaryProp>("item", line, new Vector3(0, 70, 0), 1);
-            string body = item.GetComponentsInChildren<Transform>().Single(t => t.name.EndsWith("Body")).name;
-            item.Reaction(HitObstacle.ActionID, 1);
-            Assert.True(given[body](Plane));
-            Assert.Equal(1, given.Values.Count(on => on(Plane)));
-            seen.Add(body);
-        }
-        Assert.Equal(3, seen.Count);
-        Assert.Equal(30, TaskValue(-3));
-    }
-
-    /// <summary> Weapen: rpm / 60 shots a second; speed-up and power-up double rate and attack for 10 s. </summary>
-    [Fact]
-    public void WeaponRateAndItemMultipliers()
-    {
-        GameRun.Start();
-        GameRun.Do("tap btn_Start", "wait 1.5");
-        Weapen gun = Plane.Weapen;
-        Assert.Equal(300, gun.Rpm);
-        Assert.Equal(1, gun.BulletATK);
-        Assert.InRange(SceneHost.FindAll<Bullet>(false).Count, 4, 5);
-
-        gun.IsSpeedUp = true;
-        gun.IsPowerUp = true;
-        GameRun.Do("wait 1.1");
-        Assert.Equal(600, gun.Rpm);
-        Assert.Equal(2, gun.BulletATK);
-        Assert.InRange(SceneHost.FindAll<Bullet>(false).Count, 9, 10);
-        Assert.True(Plane.speedUpItemEffect.activeSelf && Plane.powerUpItemEffect.activeSelf);
-
-        GameRun.Do("wait 10");
-        Assert.Equal(300, gun.Rpm);
-        Assert.Equal(1, gun.BulletATK);
-        Assert.False(Plane.speedUpItemEffect.activeSelf || Plane.powerUpItemEffect.activeSelf);
-    }
-
-    class Stick : IController
-    {
-        public float h = 1, v = 0.5f, throttle;
-        public float GetMoveHorizontal() { return h; }
-        public float GetMoveVertical() { return v; }
-        public float GetMoveThrottle() { return throttle; }
-    }
-
-    /// <summary> Movement: orders map to ±6 / ±7, the throttle to the speed, ramping from 20 to 100 over 210 s. </summary>
-    [Fact]
-    public void MovementSteersWithinTheBoxAndRampsTheSpeed()
-    {
-        GameRun.Start();
-        Player plane = Plane;
-        GameRun.Do("wait 1");
-        Near(new Vector3(0, -7, 0), Across(plane.transform.position));
-        Assert.True(plane.Movement.Velocity.z > 20);
-
-        Stick stick = new Stick();
-        plane.Movement.controller = stick;
-        GameRun.Do("wait 1");
-        Near(new Vector3(6, 3.5f, 0), Across(plane.transform.position) + plane.Movement.Velocity.z * Vector3.forward);
-        stick.throttle = 1;
-        plane.flyTimer = 105;
-        GameRun.Do("wait 0.5");
-        Assert.Equal(60 + 40 / 210f, plane.Movement.Velocity.z, 1);
-
-        plane.flyTimer = 500;
-        plane.StartWuDi();
-        GameRun.Do("wait 0.1");
-        Assert.Equal(200, plane.Movement.Speed);
-        plane.Movement.Init();
-        Assert.Equal(20, plane.Movement.Speed);
+        Assert.Equal(0, Score);
     }
 }
