@@ -157,9 +157,10 @@ public class FinishTests
         GameRun.Do("wait 3.1", "tap noRebornBtn");
         int best = GameSave.Instance().Best;
         Assert.True(best > 0);
-        // A second round that meets a dead block at once scores less, and the best stays.
+        // A second round that meets a dead block at once scores less, and the best stays. A round
+        // starts steering to the bottom of the box (y -7), so the block waits there.
         GameRun.Do("tap reStartBtn");
-        RoundTests.Spawn<BlockDead>("deadBlock", Manager_Game.Instance.manager_Scene.aseet[0].transform, Manager_Game.Instance.Player.transform.position + Vector3.forward * 10);
+        RoundTests.Spawn<BlockDead>("deadBlock", Manager_Game.Instance.manager_Scene.aseet[0].transform, new Vector3(0, -7, 20));
         PlayToFinish("wait 0");
         Assert.True(GameSave.Instance().Score < best);
         Assert.Equal(best, GameSave.Instance().Best);
