@@ -34,7 +34,7 @@ public class Blowout : Bullet
         foreach (RaycastHit hit in hits)
         {
             IActionTarget temp = hit.collider.GetComponentInParent<PropObstacle>();
-            if (temp != null)
+            if (temp != null && !obstacleList.Contains(temp))
             {
                 obstacleList.Add(temp);
             }

@@ -133,9 +133,10 @@ public class GameCenterManager
             //获取本地玩家信息 
             rank = obj.localUserScore.rank;
             localScore = obj.localUserScore.value;
-            // scores[0] is taken as the best score, which assumes a non-empty, top-down score
-            // list.
-            maxScore = obj.scores[0].value;
+            // scores[0] is taken as the best score, from a top-down score list; an empty one
+            // leaves it.
+            if (obj.scores.Length > 0)
+                maxScore = obj.scores[0].value;
         }
     }
     //打开成就界面

@@ -196,14 +196,14 @@ public class GameSave
     {
         get
         {
-            noBreakCount = PlayerPrefs.GetInt("GameCount", 0);
+            noBreakCount = PlayerPrefs.GetInt("NoBreakCount", 0);
             return noBreakCount;
         }
         set
         {
             if (noBreakCount != value)
             {
-                PlayerPrefs.SetInt("GameCount", value);
+                PlayerPrefs.SetInt("NoBreakCount", value);
                 PlayerPrefs.Save();
                 noBreakCount = value;
             }
@@ -248,9 +248,9 @@ public class GameSave
         }
         set
         {
-            // The value is compared with the cached field, which the getter refreshes. Only a
+            // The value is compared with the stored one, which the getter reads. Only a
             // difference is saved and raises OnSoundChange.
-            if (soundVolume != value)
+            if (SoundVolume != value)
             {
                 soundVolume = value;
                 PlayerPrefs.SetString("SoundVolume", soundVolume.ToString());
@@ -277,7 +277,7 @@ public class GameSave
         set
         {
             // Same pattern as SoundVolume, using the "MusicVolume" key and the OnMusiChange event.
-            if (musicVolume != value)
+            if (MusiVolume != value)
             {
                 musicVolume = value;
                 PlayerPrefs.SetString("MusicVolume", musicVolume.ToString());

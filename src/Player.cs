@@ -273,9 +273,9 @@ public class Player : AEntity, IActionTarget
 
         foreach (var item in Weapen.muzzle)
         {
-            // Casts a capsule of radius 1 from each muzzle over PartZ units; the gun fires only
-            // while an obstacle lies in that line.
-            var rs = Physics.CapsuleCastAll(item.position, item.position + item.forward * GameDefine.PartZ, 1, item.forward);
+            // Sweeps a capsule of radius 1, PartZ long from each muzzle, over PartZ units; the gun
+            // fires only while an obstacle lies in that reach.
+            var rs = Physics.CapsuleCastAll(item.position, item.position + item.forward * GameDefine.PartZ, 1, item.forward, GameDefine.PartZ);
             foreach (var r in rs)
             {
                 if (r.collider.GetComponentInParent<PropObstacle>() != null)

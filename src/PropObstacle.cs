@@ -71,12 +71,12 @@ public class PropObstacle : AEntity, IActionTarget
                 else if (i < 4)
                 {
                     pos += Vector3.right * Mathf.Sign(i % 2 - 1f) * offset;
-                    rotate += Vector3.up * Mathf.Sign(1f * i % 2f) * 90f;
+                    rotate += Vector3.up * -Mathf.Sign(i % 2 - 1f) * 90f;
                 }
                 else
                 {
                     pos += Vector3.up * Mathf.Sign(i % 2 - 1f) * offset;
-                    rotate += Vector3.right * Mathf.Sign(1f * i % 2f) * 90f;
+                    rotate += Vector3.right * Mathf.Sign(i % 2 - 1f) * 90f;
                 }
                 TextMeshs[i].transform.localPosition = pos;
                 TextMeshs[i].transform.localEulerAngles = rotate;

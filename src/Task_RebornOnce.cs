@@ -29,7 +29,7 @@ public class Task_RebornOnce : ATask_Daily
         // Only round-clear tasks reset; others keep their count across rounds.
         if (this.TaskClearType == TaskClearType.RoundClear)
         {
-            this.nowEvent = new Event_StrengthenSpeed(0);
+            this.nowEvent = new Event_RebornOnce(0);
         }
     }
 }

@@ -96,6 +96,8 @@ class UIManager : MonoBehaviour
     internal UI_Base GetUI(string name)
     {
         UI_Base ui = LoadUI(name);
+        if (!loadedUI.ContainsKey(name))
+            return null;
 
         if (!loadedUI[name].activeInHierarchy)
             loadedUI[name].SetActive(true);
@@ -130,6 +132,8 @@ class UIManager : MonoBehaviour
     internal UI_Base GetUI(string name, bool onTop)
     {
         UI_Base ui = GetUI(name);
+        if (!loadedUI.ContainsKey(name))
+            return null;
         TextFit(ui);
         if (onTop)
             loadedUI[name].transform.SetAsLastSibling();
@@ -222,9 +226,9 @@ class UIManager : MonoBehaviour
         Shadow[] shadows = ui.GetComponentsInChildren<Shadow>(true);
         Outline[] outlines = ui.GetComponentsInChildren<Outline>(true);
 
-        // Shadow and outline offsets depend on the device name. Other devices keep the prefab
+        // Shadow and outline offsets depend on the device model. Other devices keep the prefab
         // values.
-        if (SystemInfo.deviceName.Contains("iPhone"))
+        if (SystemInfo.deviceModel.Contains("iPhone"))
         {
             foreach (var item in shadows)
             {
@@ -235,7 +239,7 @@ class UIManager : MonoBehaviour
                 item.effectDistance = new Vector2(5, 0);
             }
         }
-        else if (SystemInfo.deviceName.Contains("iPad"))
+        else if (SystemInfo.deviceModel.Contains("iPad"))
         {
             foreach (var item in shadows)
             {

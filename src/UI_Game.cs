@@ -17,7 +17,7 @@ internal class UI_Game : UI_Base
     private void Start()
     {
         bannerTime = DateTime.Now;
-        Score.text = GameSave.Instance().Score + string.Empty;
+        Score.text = ToMoney(GameSave.Instance().Score);
         // Replaces any previous UpdateScore handler, so only this screen receives updates.
         GameSave.Instance().UpdateScore = UpdateScore;
     }

@@ -16,8 +16,8 @@ public class Weapen : MonoBehaviour
 		get {return powerUpDealy;}
 		set 
 		{ 
-			// Only values below -1, such as the -2 written by IsPowerUp = false, hide the effect
-			// here.
+			// Values below -1, such as the -2 written by IsPowerUp = false, hide the effect here,
+			// and so does the timer running out.
 			if (value < -1) 
 			{
                 if (PlayerSelf.powerUpItemEffect.gameObject.activeInHierarchy)
@@ -28,7 +28,7 @@ public class Weapen : MonoBehaviour
 			}
 			else if (powerUpDealy > 0 && value <= 0)
 			{
-				
+				PlayerSelf.powerUpItemEffect.gameObject.SetActive(false);
 			}
 			powerUpDealy = value;
             
@@ -72,7 +72,7 @@ public class Weapen : MonoBehaviour
 			}
 			else if (speedUpDealy > 0 && value <= 0)
 			{
-				
+				PlayerSelf.speedUpItemEffect.gameObject.SetActive(false);
 			}
 			speedUpDealy = value;
 			
@@ -203,11 +203,11 @@ public class Weapen : MonoBehaviour
     }
 	void ItemCoolDown()
 	{
-		if (SpeedUpDealy > -2)
+		if (IsSpeedUp)
 		{
 			SpeedUpDealy-=Time.deltaTime;
 		}
-		if (PowerUpDealy > -2)
+		if (IsPowerUp)
 		{
 			PowerUpDealy-=Time.deltaTime;
 		}

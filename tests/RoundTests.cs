@@ -131,6 +131,11 @@ public class RoundTests
         GameRun.Do("wait 1.5");
         Assert.False(Plane.Weapen.IsFiring);
         Assert.Empty(SceneHost.FindAll<Bullet>(false));
+        // A block twice PartZ and more ahead is out of reach.
+        PropObstacle far = Spawn<PropObstacle>("block", Scene.transform, Plane.transform.position + Vector3.forward * 500, 1);
+        GameRun.Do("wait 0.5");
+        Assert.False(Plane.Weapen.IsFiring);
+        far.DestroyEntity();
 
         GameRun.Do("tap btn_Start");
         Steer(0, -7);
@@ -176,6 +181,7 @@ public class RoundTests
         Assert.Equal(2, plane.Weapen.BulletATK);
         Assert.True(plane.powerUpItemEffect.activeSelf);
         shoot("SpeedBody");
+        float speeded = Time.time;
         Assert.Equal(600, plane.Weapen.Rpm);
         Assert.True(plane.speedUpItemEffect.activeSelf);
         shoot("ImmuneBody");
@@ -193,8 +199,10 @@ public class RoundTests
 
         GameRun.Do(FormattableString.Invariant($"wait {powered + 9.5f - Time.time}"));
         Assert.True(plane.Weapen.IsPowerUp);
-        GameRun.Do("wait 2");
+        GameRun.Do("wait 0.8");
         Assert.False(plane.Weapen.IsPowerUp || plane.powerUpItemEffect.activeSelf);
+        GameRun.Do(FormattableString.Invariant($"wait {speeded + 10.3f - Time.time}"));
+        Assert.False(plane.Weapen.IsSpeedUp || plane.speedUpItemEffect.activeSelf);
     }
 
     /// <summary> Job 9: a bomb shot down before line 1 breaks the blocks within 30 units; bombs among them chain. </summary>
@@ -231,6 +239,8 @@ public class RoundTests
         Assert.Equal(1, GameSave.Instance().CurrentBulletID);
 
         PropObstacle[] blocks = Blocks(Line(0));
+        // A second collider on each block's body: the blast still hits each block once.
+        Array.ForEach(blocks, b => new GameObject("Part").AddComponent<SphereCollider>().transform.SetParent(b.transform, false));
         int[] before = blocks.Select(b => b.NumValue).ToArray();
         Func<int[]> hit = () => Enumerable.Range(0, blocks.Length).Where(i => blocks[i].NumValue != before[i]).ToArray();
         for (int frame = 0; frame < 1200 && hit().Length == 0; frame++)

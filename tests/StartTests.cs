@@ -22,5 +22,7 @@ public class StartTests
         Assert.Contains("powerInfoText: 1", screen);
         Assert.Contains("fireInfoText: X1", screen);
         Assert.Contains("plane: (0.0, -1.5, 0.0)", screen);
+        // A panel with no child and no resource is no panel.
+        Assert.Null(UIManager.Instance.GetUI("UI_None", true));
     }
 }

@@ -18,7 +18,7 @@ namespace UnityEngine
 
     public static class SystemInfo
     {
-        public static string deviceName
+        public static string deviceModel
         {
             get { return "Stand-in"; }
         }
