@@ -1,41 +1,51 @@
-using UnityEngine;
-
+#region StateMachines
 namespace StateMachines
 {
+    /// <summary>
+    /// Contract for one state of a StateMachine, which calls Enter, then Update each frame, then
+    /// Exit.
+    /// </summary>
     public partial interface IState
     {
-        void InitState();
-    }
-
-    internal abstract class AState : IState
-    {
-        private AState lastState;
-        protected StateMachine stateMachine;
-        public abstract IState NexState { get; }
-
-        public void EnterState(StateMachine stateMachine)
+        #region 下一個Transition
+        /// <summary>
+        /// State to move to next; the machine reads it to pick the following state.
+        /// </summary>
+        IState NexState
         {
-            // The machine is stored before InitState runs, so InitState may call ChangeState.
-            this.stateMachine = stateMachine;
-            InitState();
+            get;
         }
+        #endregion
 
-        public void EnterState(IState lastState, StateMachine stateMachine)
-        {
-            // Throws InvalidCastException if lastState is not an AState.
-            this.lastState = (AState)lastState;
-            EnterState(stateMachine);
-        }
+        #region 進入狀態
+        /// <summary>
+        /// 進入狀態
+        /// </summary>
+        /// <param name="stateMachine">擁有IState狀態的狀態機,可透過StateMachine取得狀態機其他IState的狀態來做相關判斷</param>
+        void EnterState(StateMachine stateMachine);
+        /// <summary>
+        /// 進入狀態
+        /// </summary>
+        /// <param name="lastState">上一個狀態的IState</param>
+        /// <param name="stateMachine">擁有IState狀態的狀態機,可透過StateMachine取得狀態機其他IState的狀態來做相關判斷</param>
+        void EnterState(IState lastState, StateMachine stateMachine);
+        #endregion
 
-        public abstract void InitState();
+        #region 狀態更新
+        /// <summary>
+        /// 狀態更新
+        /// </summary>
+        /// <param name="deltaTime">Time.deltaTime</param>
+        void UpdateState(float deltaTime);
+        #endregion
 
-        public abstract void UpdateState(float deltaTime);
+        #region 離開狀態
+        /// <summary>
+        /// 離開狀態
+        /// </summary>
+        void ExitState();
 
-        public abstract void ExitState();
-
-        protected AState()
-        {
-
-        }
+        #endregion
     }
 }
+#endregion
