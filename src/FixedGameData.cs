@@ -44,7 +44,7 @@ internal struct CrashesOrdinaryObstacle : IAction
         target.Reaction(ActionID, 1);
     }
 }
-internal struct DetonateNearbvyObstacle : IAction
+internal struct DetonateNearbyObstacle : IAction
 {
     public const string ActionID = "Exploded_Obstacle";
     public void DoAction(IActionTarget target)

@@ -23,7 +23,7 @@ public class GameCenterManager
     /// </summary>
     string LeaderboardId = "Best_Score1";
 
-    ILeaderboard obj;
+    ILeaderboard leaderboard;
     GameCenterSign InitCallback;
 
     private GameCenterManager()
@@ -110,9 +110,9 @@ public class GameCenterManager
             }
 
             //获取本地玩家信息
-            obj = Social.CreateLeaderboard();
-            obj.id = LeaderboardId;
-            obj.LoadScores(HandLoadleLeaderboard);
+            leaderboard = Social.CreateLeaderboard();
+            leaderboard.id = LeaderboardId;
+            leaderboard.LoadScores(HandleLeaderboardLoaded);
 
 
         }
@@ -126,17 +126,17 @@ public class GameCenterManager
         }
     }
 
-    public void HandLoadleLeaderboard(bool isbool)
+    public void HandleLeaderboardLoaded(bool success)
     {
-        if (isbool)
+        if (success)
         {
             //获取本地玩家信息 
-            rank = obj.localUserScore.rank;
-            localScore = obj.localUserScore.value;
+            rank = leaderboard.localUserScore.rank;
+            localScore = leaderboard.localUserScore.value;
             // scores[0] is taken as the best score, from a top-down score list; an empty one
             // leaves it.
-            if (obj.scores.Length > 0)
-                maxScore = obj.scores[0].value;
+            if (leaderboard.scores.Length > 0)
+                maxScore = leaderboard.scores[0].value;
         }
     }
     //打开成就界面
@@ -178,9 +178,9 @@ public class GameCenterManager
             // After a successful report the leaderboard is reloaded so that Rank and the scores
             // stay current.
             uploadScoreCallback(true);
-            obj = Social.CreateLeaderboard();
-            obj.id = LeaderboardId;
-            obj.LoadScores(HandLoadleLeaderboard);
+            leaderboard = Social.CreateLeaderboard();
+            leaderboard.id = LeaderboardId;
+            leaderboard.LoadScores(HandleLeaderboardLoaded);
         }
         else
         {

@@ -5,7 +5,7 @@ public static class GameDefine
     /// Cost of the next power level: 62 * 1.618^(level+1), rounded. At level 0 that is 62 * 1.618 ≈
     /// 100, and at level 1 it is about 162.
     /// </summary>
-    public static int GetGoldForSrrengthenPower
+    public static int GetGoldForStrengthenPower
     {
         get
         {
@@ -15,7 +15,7 @@ public static class GameDefine
     }
 
     //对于每次体力的升级
-    public static int GetGoldForSrrengthenSpeed
+    public static int GetGoldForStrengthenSpeed
     {
         get
         {

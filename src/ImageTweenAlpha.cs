@@ -8,7 +8,7 @@ public class ImageTweenAlpha : UGUITweener {
 	bool mCached = false;
 	Material mMat;
 	Light mLight;
-	Image mSr;
+	Image mImage;
 
 	[Range(0f, 1f)]
 	public float from = 1f;
@@ -30,9 +30,9 @@ public class ImageTweenAlpha : UGUITweener {
 	void Cache ()
     {
 		mCached = true;
-		mSr = GetComponent<Image>();
+		mImage = GetComponent<Image>();
 
-		if (mSr == null) {
+		if (mImage == null) {
 			mLight = GetComponent<Light>();
 			if (mLight == null) {
 				Renderer ren = GetComponent<Renderer>();
@@ -54,17 +54,17 @@ public class ImageTweenAlpha : UGUITweener {
     {
 		get {
 			if (!mCached) Cache();
-			if (mSr != null) return mSr.color.a;
+			if (mImage != null) return mImage.color.a;
 			// Without an Image or material, a light included, this reads as 1.
 			return mMat != null ? mMat.color.a : 1f;
 		}
 		set {
 			if (!mCached) Cache();
-            if (mSr != null)
+            if (mImage != null)
             {
-				Color c = mSr.color;
+				Color c = mImage.color;
 				c.a = value;
-				mSr.color = c;
+				mImage.color = c;
 			}
             else if (mMat != null)
             {

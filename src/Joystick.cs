@@ -9,13 +9,13 @@ class Joystick : MonoBehaviour, IController
     #region --字段--
     private static Joystick _instance;
 
-    float lastMosuePointX;
+    float lastMousePointX;
     float lastMousePointY;
     #endregion
 
     #region --属性--
-    float waitRBHZLX;
-    float waitRBHZLY;
+    float savedMoveHorizontal;
+    float savedMoveVertical;
     private float moveHorizontal;
     private float moveVertical;
     private bool open;
@@ -50,13 +50,13 @@ class Joystick : MonoBehaviour, IController
     /// </summary>
     internal void Reborn()
     {
-        moveHorizontal = waitRBHZLX;
-        moveVertical = waitRBHZLY;
+        moveHorizontal = savedMoveHorizontal;
+        moveVertical = savedMoveVertical;
     }
     private void OnDisable()
     {
-        waitRBHZLX = moveHorizontal;
-        waitRBHZLY = moveVertical;
+        savedMoveHorizontal = moveHorizontal;
+        savedMoveVertical = moveVertical;
     }
     #region IController
     public float GetMoveHorizontal()
@@ -90,12 +90,12 @@ class Joystick : MonoBehaviour, IController
     {
         if (Input.GetMouseButtonDown(0))
         {
-            lastMosuePointX = Input.mousePosition.x;
+            lastMousePointX = Input.mousePosition.x;
             lastMousePointY = Input.mousePosition.y;
         }
         if (Input.GetMouseButton(0))
         {
-            float xManhattanLength = Input.mousePosition.x - lastMosuePointX;
+            float xManhattanLength = Input.mousePosition.x - lastMousePointX;
             float yManhattanLength = Input.mousePosition.y - lastMousePointY;
 
            
@@ -117,7 +117,7 @@ class Joystick : MonoBehaviour, IController
             moveVertical = Mathf.Clamp(moveVertical, -1, 1);
 
             // The anchor moves every frame, so each frame adds only that frame's movement.
-            lastMosuePointX = Input.mousePosition.x;
+            lastMousePointX = Input.mousePosition.x;
             lastMousePointY = Input.mousePosition.y;
         }
     }

@@ -17,8 +17,8 @@ public delegate void LeaderboardLoad();
 /// <summary>
 /// Callback after a leaderboard upload; the flag reports the outcome.
 /// </summary>
-public delegate void UploadLeaderboard(bool isbool);
-public delegate void UploadAchievement(bool isbool);
+public delegate void UploadLeaderboard(bool success);
+public delegate void UploadAchievement(bool success);
 
 public enum Tables
 {

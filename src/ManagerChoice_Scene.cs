@@ -47,11 +47,11 @@ public class ManagerChoice_Scene : MonoBehaviour {
             Instantiate(objTemplate,transform.position + (planesDict.Count + bulletsDict.Count) * distance, Quaternion.identity, planeGroup);
 
         var p = (PlaneTable)TableManager.Instance.GetTableItem(Tables.Plane, id);
-        var a = p.model;
+        var model = p.model;
         // Copies only the first mesh and material of the model, so child parts beyond the first
         // are not shown.
-        clone.GetComponent<MeshFilter>().sharedMesh = a.GetComponentInChildren<MeshFilter>().sharedMesh;
-        clone.GetComponent<MeshRenderer>().sharedMaterial = a.GetComponentInChildren<MeshRenderer>().sharedMaterial;
+        clone.GetComponent<MeshFilter>().sharedMesh = model.GetComponentInChildren<MeshFilter>().sharedMesh;
+        clone.GetComponent<MeshRenderer>().sharedMaterial = model.GetComponentInChildren<MeshRenderer>().sharedMaterial;
 
         clone.SetActive(true);
 

@@ -25,7 +25,7 @@ public class Manager_Scene : MonoBehaviour
     #region --属性--
     public Dictionary<int, SceneLinePart> aseet = new Dictionary<int, SceneLinePart>();
     private Dictionary<int, GameObject> floors = new Dictionary<int, GameObject>();
-    List<GameObject> RecyycleFloor = new List<GameObject>();
+    List<GameObject> RecycleFloor = new List<GameObject>();
 
     private int nowPartZ = -1;
     private int nowFloorZ = -1;
@@ -45,7 +45,7 @@ public class Manager_Scene : MonoBehaviour
         Vector3 vec = Vector3.zero;
         // Looks 50 units behind the player, the same 50 units GetPartPosition adds as a forward
         // offset.
-        int playerZ = GetPosInTitle(playerPos.z - 50, partZ);
+        int playerZ = GetPosInTile(playerPos.z - 50, partZ);
         if (aseet.ContainsKey(playerZ))
         {
             vec = aseet[playerZ].GetMinObstaclePos();
@@ -73,7 +73,7 @@ public class Manager_Scene : MonoBehaviour
     /// Uses floor rather than truncation, so negative positions map to negative cells. Example: -1
     /// with a cell size of 6 gives -1, not 0.
     /// </summary>
-    private int GetPosInTitle(float point, float cellSize)
+    private int GetPosInTile(float point, float cellSize)
     {
         int x = Mathf.FloorToInt(point / cellSize);
         return x;
@@ -107,24 +107,24 @@ public class Manager_Scene : MonoBehaviour
     {
         if (floors.ContainsKey(z))
         {
-            RecyycleFloor.Add(floors[z]);
+            RecycleFloor.Add(floors[z]);
             floors.Remove(z);
         }
     }
     public void UpdateScene(Vector3 viewWorldPosition)
     {
-        SetMapFromPart(GetPosInTitle(viewWorldPosition.z, partZ));
-        SetMapFromFloor(GetPosInTitle(viewWorldPosition.z, floorZ));
+        SetMapFromPart(GetPosInTile(viewWorldPosition.z, partZ));
+        SetMapFromFloor(GetPosInTile(viewWorldPosition.z, floorZ));
     }
 
     private void SetMapFromFloor(int zPoint)
     {
         #region --回收冗余地板--
         // Destroys at most one recycled floor tile per frame.
-        if (RecyycleFloor.Count > 0)
+        if (RecycleFloor.Count > 0)
         {
-            DestroyImmediate(RecyycleFloor[0]);
-            RecyycleFloor.RemoveAt(0);
+            DestroyImmediate(RecycleFloor[0]);
+            RecycleFloor.RemoveAt(0);
         }
         #endregion
         if (zPoint != nowFloorZ)
@@ -245,12 +245,12 @@ public class Manager_Scene : MonoBehaviour
         {
             Destroy(item);
         }
-        foreach (GameObject item in this.RecyycleFloor)
+        foreach (GameObject item in this.RecycleFloor)
         {
             Destroy(item);
         }
         this.floors.Clear();
-        RecyycleFloor.Clear();
+        RecycleFloor.Clear();
     }
     #endregion
 

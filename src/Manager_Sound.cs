@@ -90,25 +90,25 @@ public class Manager_Sound : MonoBehaviour
         {
             return;
         }
-        AAudioSource frist = null;
+        AAudioSource first = null;
         foreach (AAudioSource child in dictionary_New[audioClip])
         {
             if (!child.Source.isPlaying)
             {
-                frist = child;
+                first = child;
                 break;
             }
         }
         // When every voice for the clip is busy, the first one is cloned and added to the pool, so
         // the pool grows with overlap.
-        if (frist == null)
+        if (first == null)
         {
             GameObject g = Instantiate(dictionary_New[audioClip][0].gameObject, transform);
-            frist = g.GetComponent<AAudioSource>();
-            dictionary_New[audioClip].Add(frist);
+            first = g.GetComponent<AAudioSource>();
+            dictionary_New[audioClip].Add(first);
         }
-        frist.transform.position = worldPosition;
-        frist.Source.Play();
+        first.transform.position = worldPosition;
+        first.Source.Play();
         dictionary_time[audioClip] = Time.time;
     }
 
@@ -125,10 +125,10 @@ public class Manager_Sound : MonoBehaviour
         }
 
         GameSave.Instance().OnSoundChange = Switch_Sound_CallBack;
-        GameSave.Instance().OnMusiChange = Swith_Music_CallBack;
+        GameSave.Instance().OnMusiChange = Switch_Music_CallBack;
 
         Switch_Sound_CallBack(GameSave.Instance().SoundVolume);
-        Swith_Music_CallBack(GameSave.Instance().MusiVolume);
+        Switch_Music_CallBack(GameSave.Instance().MusiVolume);
     }
 
     /// Update this instance.
@@ -168,10 +168,10 @@ public class Manager_Sound : MonoBehaviour
         }
     }
     /// <summary>
-    /// Swith_s the music_ call back.
+    /// Switch_s the music_ call back.
     /// </summary>
     /// <param name="switch_Music">Switch_ music.</param>
-    void Swith_Music_CallBack(bool switch_Music)
+    void Switch_Music_CallBack(bool switch_Music)
     {
         if (switch_Music)
             mixer.SetFloat("MusicVolume", 0);

@@ -5,7 +5,7 @@ public class Movement : AMovement {
 
     float speed;
 
-	public Action<Vector3> modelCallBAck;
+	public Action<Vector3> modelCallBack;
     public float accelerate = 10;
 	public float speedUp = 1;
 

@@ -156,12 +156,12 @@ public class Player : AEntity, IActionTarget
         // With a power rate of 0.2, attack is the level-scaled base times 1.2, rounded to the
         // nearest whole number.
         var cAtk = Mathf.RoundToInt((GameDefine.basicAtk + GameSave.Instance().PowerStrengthenLevel * GameDefine.promoteAtk) * (1 + power));
-        var crMp = (GameDefine.basicRpm + GameSave.Instance().SpeedStrengthenLevel * GameDefine.promoteRpm) * (1 + rpm);
+        var cRpm = (GameDefine.basicRpm + GameSave.Instance().SpeedStrengthenLevel * GameDefine.promoteRpm) * (1 + rpm);
         // Sets a shared static value, so the last plane initialised decides the control rate for
         // everything.
         GameDefine.controllerrate = rate;
 
-        Weapen.WeaponInit(cAtk, crMp);
+        Weapen.WeaponInit(cAtk, cRpm);
     }
 
     public void PlaneInit()

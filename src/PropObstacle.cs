@@ -28,9 +28,9 @@ public class PropObstacle : AEntity, IActionTarget
             if (numValue != value)
             {
                 // Labels update before the zero check, so a breaking prop shows the new value.
-                foreach (var tet in TextMeshs)
+                foreach (var textMesh in TextMeshs)
                 {
-                    tet.text = UIManager.Instance.ToMoney(value);
+                    textMesh.text = UIManager.Instance.ToMoney(value);
                 }
                 if (numValue > 0 && value <= 0)
                 {

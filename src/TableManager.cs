@@ -117,9 +117,9 @@ class TableManager
 	{
 		// All three tables load on first access to Instance. A missing text asset makes textAsset
 		// null and throws inside this constructor.
-		tableDict.Add(Tables.Plane, LoadTabel(Tables.Plane));
-		tableDict.Add(Tables.Achievement, LoadTabel(Tables.Achievement));
-		tableDict.Add(Tables.Bullet, LoadTabel(Tables.Bullet));
+		tableDict.Add(Tables.Plane, LoadTable(Tables.Plane));
+		tableDict.Add(Tables.Achievement, LoadTable(Tables.Achievement));
+		tableDict.Add(Tables.Bullet, LoadTable(Tables.Bullet));
 	}
 
 	public int[] GetTableIDs(Tables table)
@@ -181,7 +181,7 @@ class TableManager
 	}
 	
 	//加载整张表格数据  存入字典  key作为每条数据的索引key.Item为每条数据的资源  //  切割数据  LoadConfig(table, line);  调用电泳中加载config的方法
-	private Dictionary<int, ATableBase> LoadTabel(Tables table)
+	private Dictionary<int, ATableBase> LoadTable(Tables table)
 	{
 		Dictionary<int, ATableBase> tableDict = new Dictionary<int, ATableBase>();
 		var textAsset = Resources.Load<TextAsset>(GetPath(table));

@@ -110,7 +110,7 @@ class UIManager : MonoBehaviour
 
     }
 
-    internal bool IsOpend(string name)
+    internal bool IsOpened(string name)
     {
         // Names that were never loaded make the lookup throw, which is caught and reported as not
         // open.

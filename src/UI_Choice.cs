@@ -26,7 +26,7 @@ internal class UI_Choice : UI_Base
     //记录按钮
     private Dictionary<int, Button> planeDicts = new Dictionary<int, Button>();
     private Dictionary<int, Button> bulletDicts = new Dictionary<int, Button>();
-    int gridCOunt = 2;
+    int gridCount = 2;
     private void Awake()
     {
         GridFit();
@@ -50,14 +50,14 @@ internal class UI_Choice : UI_Base
     private void GridFit()
     {
         // Snap points for the scrollbar, one per page, spread evenly from 0 to 1.
-        values = new float[gridCOunt];
+        values = new float[gridCount];
         values[0] = 0;
-        values[gridCOunt - 1] = 1;
-        // With gridCOunt of 2 this loop does not run, leaving values as {0, 1}; a count of 3 would
+        values[gridCount - 1] = 1;
+        // With gridCount of 2 this loop does not run, leaving values as {0, 1}; a count of 3 would
         // give {0, 0.5, 1}.
-        for (int i = 1; i <= gridCOunt - 2; i++)
+        for (int i = 1; i <= gridCount - 2; i++)
         {
-            values[i] = (float)1 / (gridCOunt - 2) * i;
+            values[i] = (float)1 / (gridCount - 2) * i;
         }
 
         for (int i = 0; i < childToggles.Length; i++)

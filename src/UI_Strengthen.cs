@@ -65,15 +65,15 @@ class UI_Strengthen : UI_Base
     void OnStrengthenPowerClick()
     {
         // The rounded cost is both the amount checked against saved gold and the amount deducted.
-        var speed = CountMoneyCost(GameDefine.GetGoldForSrrengthenPower);
-        if (GameSave.Instance().Gold >= speed)
+        var cost = CountMoneyCost(GameDefine.GetGoldForStrengthenPower);
+        if (GameSave.Instance().Gold >= cost)
         {
             // Resetting before playing makes a repeated click restart the pop from its start.
             stengthenPowerLevel.GetComponent<TweenScale>().ResetToBeginning();
             stengthenPowerLevel.GetComponent<TweenScale>().PlayForward();
             stengthenPowerGold.GetComponent<TweenScale>().ResetToBeginning();
             stengthenPowerGold.GetComponent<TweenScale>().PlayForward();
-            GameSave.Instance().Gold -= (int)speed;
+            GameSave.Instance().Gold -= (int)cost;
             GameSave.Instance().PowerStrengthenLevel++;
             // Refreshes only after both saved values change, so gold, cost and level all show the
             // new state.
@@ -90,14 +90,14 @@ class UI_Strengthen : UI_Base
 
     void OnStrengthenSpeedClick()
     {
-        var speed = CountMoneyCost(GameDefine.GetGoldForSrrengthenSpeed);
-        if (GameSave.Instance().Gold >= speed)
+        var cost = CountMoneyCost(GameDefine.GetGoldForStrengthenSpeed);
+        if (GameSave.Instance().Gold >= cost)
         {
             stengthenSpeedLevel.GetComponent<TweenScale>().ResetToBeginning();
             stengthenSpeedLevel.GetComponent<TweenScale>().PlayForward();
             stengthenSpeedGold.GetComponent<TweenScale>().ResetToBeginning();
             stengthenSpeedGold.GetComponent<TweenScale>().PlayForward();
-            GameSave.Instance().Gold -= (int)speed;
+            GameSave.Instance().Gold -= (int)cost;
             GameSave.Instance().SpeedStrengthenLevel++;
             UpdateUI();
         }else{
@@ -138,17 +138,17 @@ class UI_Strengthen : UI_Base
     void UpdateUI()
     {
         totalGold.text = ToMoney(GameSave.Instance().Gold);
-        stengthenPowerGold.text = ToMoney(GameDefine.GetGoldForSrrengthenPower);
-        stengthenSpeedGold.text = ToMoney(GameDefine.GetGoldForSrrengthenSpeed);
+        stengthenPowerGold.text = ToMoney(GameDefine.GetGoldForStrengthenPower);
+        stengthenSpeedGold.text = ToMoney(GameDefine.GetGoldForStrengthenSpeed);
 
-        if (GameSave.Instance().Gold < GameDefine.GetGoldForSrrengthenPower)
+        if (GameSave.Instance().Gold < GameDefine.GetGoldForStrengthenPower)
         {
             stengthenPowerGold.color = Color.red;
         }else{
             stengthenPowerGold.color = Color.white;
         }
 
-        if (GameSave.Instance().Gold < GameDefine.GetGoldForSrrengthenSpeed)
+        if (GameSave.Instance().Gold < GameDefine.GetGoldForStrengthenSpeed)
         {
             stengthenSpeedGold.color = Color.red;
         }else{

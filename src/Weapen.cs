@@ -155,17 +155,17 @@ public class Weapen : MonoBehaviour
 		{
             // Burst bullets always use type 1 in place of the bullet the player selected.
             int typeid=(IsBurstBullet)?1:GameSave.Instance().CurrentBulletID;
-			var damge = (Bullet)Manager_Damage.Instance.CreatDamage(typeid);
-			damge.BulletInit( BulletATK);
+			var bullet = (Bullet)Manager_Damage.Instance.CreatDamage(typeid);
+			bullet.BulletInit( BulletATK);
  			// The bullet is moved ahead by the distance the craft covers this frame along the
  			// weapon's forward axis, so a fast craft does not overtake its own shot.
- 			damge.transform.position = role.position + this.transform.InverseTransformDirection(parentRig.velocity).z*this.transform.forward * Time.deltaTime;
+ 			bullet.transform.position = role.position + this.transform.InverseTransformDirection(parentRig.velocity).z*this.transform.forward * Time.deltaTime;
             // The aim point lies ShootingRange ahead and is scattered up to ShootingOffset in a
             // random direction in the world XY plane.
-            damge.transform.LookAt(role.position + role.forward * GameDefine.ShootingRange + Quaternion.Euler(0, 0, Random.Range(0, 360)) * Vector3.right * Random.Range(0, GameDefine.ShootingOffset));
+            bullet.transform.LookAt(role.position + role.forward * GameDefine.ShootingRange + Quaternion.Euler(0, 0, Random.Range(0, 360)) * Vector3.right * Random.Range(0, GameDefine.ShootingOffset));
             // The craft's velocity is added so bullets keep the shooter's motion on top of their
             // own speed of 100.
-            damge.Rigidbody.AddForce(100 * damge.transform.forward+ parentRig.velocity, ForceMode.VelocityChange);
+            bullet.Rigidbody.AddForce(100 * bullet.transform.forward+ parentRig.velocity, ForceMode.VelocityChange);
 
         }
 

@@ -93,7 +93,7 @@ public class FinishTests
         Image choice = UIManager.Instance.transform.Find("UI_Finish/returnChoiceBtn").GetComponent<Image>();
         Assert.Equal(Color.white, choice.color);
         GameRun.Do("tap exitButton", "wait 1.1");
-        Assert.False(UIManager.Instance.IsOpend("UI_Tip"));
+        Assert.False(UIManager.Instance.IsOpened("UI_Tip"));
         Assert.Equal(Color.yellow.r, choice.color.r, 3);
         Assert.Equal(Color.yellow.g, choice.color.g, 3);
         Assert.Equal(Color.yellow.b, choice.color.b, 3);
@@ -137,10 +137,10 @@ public class FinishTests
         PlayToFinish("wait 0");
         Assert.Equal(2, Task(3).GetNowEvent().EventValue);
         Assert.True(Task(3).GetIsComplete());
-        Assert.True(UIManager.Instance.IsOpend("UI_Tip"));
+        Assert.True(UIManager.Instance.IsOpened("UI_Tip"));
         // Task 3 rewards plane 3: its button in UI_Choice now equips it instead of showing the task.
         GameRun.Do("tap exitButton", "tap returnChoiceBtn", "tap PlaneBtn(Clone) 3");
-        Assert.False(UIManager.Instance.IsOpend("UI_Task"));
+        Assert.False(UIManager.Instance.IsOpened("UI_Task"));
         Assert.Equal(3, GameSave.Instance().CurrentPlaneID);
         Assert.Equal(3, Manager_Game.Instance.Player.PlaneID);
     }

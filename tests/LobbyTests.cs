@@ -132,7 +132,7 @@ public class LobbyTests
         Assert.Contains("UI_Task\n  infoText: Play 2 rounds\n  numberText: 1/2", task.Replace("\r", ""));
         Assert.Equal(0.5f, Field<Image>(Panel<UI_Task>("UI_Task"), "Img").fillAmount);
         GameRun.Do("tap OnExit");
-        Assert.False(UIManager.Instance.IsOpend("UI_Task"));
+        Assert.False(UIManager.Instance.IsOpened("UI_Task"));
 
         UI_Choice ui = Panel<UI_Choice>("UI_Choice");
         Scrollbar bar = ui.switchScroll.horizontalScrollbar;

@@ -11,9 +11,9 @@ namespace StateMachines
         /// <summary>
         /// A value of true starts at Lobby_Main, and false starts at Lobby_Choice.
         /// </summary>
-        public State_Lobby(bool result)
+        public State_Lobby(bool openMain)
         {
-            if (result)
+            if (openMain)
             {
                 lobbyMachineStartState = new Lobby_Main();
             }

@@ -49,7 +49,7 @@ namespace StateMachines.Game
         {
             oneMore = reStart;
             onStateOver = onStateOverCall;
-            obLobbyTwo = goChoice;
+            onGoChoice = goChoice;
             StartStateMachine(new Game_Init());
         }
 
@@ -73,13 +73,13 @@ namespace StateMachines.Game
             }
         }
 
-        GameEvent obLobbyTwo;
+        GameEvent onGoChoice;
         internal void GoChoice()
         {
-            if (obLobbyTwo != null)
+            if (onGoChoice != null)
             {
-                obLobbyTwo();
-                obLobbyTwo = null;
+                onGoChoice();
+                onGoChoice = null;
             }
         }
     }

@@ -46,7 +46,7 @@ namespace StateMachines.Game
             Manager_DailyTask.Instance().UpdateManagerTask(new Event_RoundScoreGet(GameSave.Instance().Score));
             uiRoot = (UI_Finish)UIManager.Instance.GetUI("UI_Finish");
             uiRoot.returnHome = ReturnHome;
-            uiRoot.reStart = MoreOnece;
+            uiRoot.reStart = MoreOnce;
             uiRoot.returnChoice = GoChoice;
             UI_Strengthen UI = (UI_Strengthen)UIManager.Instance.GetUI("UI_Strengthen",true);
             UI.onClose = ReturnHome;
@@ -77,7 +77,7 @@ namespace StateMachines.Game
             ExitState();
             GameMachine.StateOver();
         }
-        public void MoreOnece()
+        public void MoreOnce()
         {
             ExitState();
             GameMachine.ReStart();
