@@ -75,8 +75,7 @@ public class Manager_Scene : MonoBehaviour
     /// </summary>
     private int GetPosInTile(float point, float cellSize)
     {
-        int x = Mathf.FloorToInt(point / cellSize);
-        return x;
+        return Mathf.FloorToInt(point / cellSize);
     }
     private SceneLinePart GetPart(int z)
     {

@@ -269,8 +269,6 @@ class UIManager : MonoBehaviour
             money = Mathf.Round(money / 10) / 100;
             unit = "k";
         }
-        string moneyStr = money + unit;
-
-        return moneyStr;
+        return money + unit;
     }
 }

@@ -57,7 +57,7 @@ internal class UI_Choice : UI_Base
         // give {0, 0.5, 1}.
         for (int i = 1; i <= gridCount - 2; i++)
         {
-            values[i] = (float)1 / (gridCount - 2) * i;
+            values[i] = 1f / (gridCount - 2) * i;
         }
 
         for (int i = 0; i < childToggles.Length; i++)
@@ -159,7 +159,7 @@ internal class UI_Choice : UI_Base
                 ITask task = Manager_DailyTask.Instance().GetTaskList()[item.Key];
                 // Fill is current value over target; 3 of 4 gives 0.75. A zero target yields
                 // infinity or NaN.
-                float progress = (float)((ATask_Daily)task).GetNowEvent().EventValue / (float)task.GetEvent().EventValue;
+                float progress = (float)((ATask_Daily)task).GetNowEvent().EventValue / task.GetEvent().EventValue;
                 if (planeDicts.ContainsKey(item.Key))
                 {
                     planeDicts[item.Key].GetComponent<SelectBtnClick>().SelectType = SelectType.Locked;

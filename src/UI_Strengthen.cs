@@ -73,7 +73,7 @@ class UI_Strengthen : UI_Base
             stengthenPowerLevel.GetComponent<TweenScale>().PlayForward();
             stengthenPowerGold.GetComponent<TweenScale>().ResetToBeginning();
             stengthenPowerGold.GetComponent<TweenScale>().PlayForward();
-            GameSave.Instance().Gold -= (int)cost;
+            GameSave.Instance().Gold -= cost;
             GameSave.Instance().PowerStrengthenLevel++;
             // Refreshes only after both saved values change, so gold, cost and level all show the
             // new state.
@@ -97,7 +97,7 @@ class UI_Strengthen : UI_Base
             stengthenSpeedLevel.GetComponent<TweenScale>().PlayForward();
             stengthenSpeedGold.GetComponent<TweenScale>().ResetToBeginning();
             stengthenSpeedGold.GetComponent<TweenScale>().PlayForward();
-            GameSave.Instance().Gold -= (int)cost;
+            GameSave.Instance().Gold -= cost;
             GameSave.Instance().SpeedStrengthenLevel++;
             UpdateUI();
         }else{
