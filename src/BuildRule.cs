@@ -72,7 +72,7 @@ public class BuildRule
         List<int> types = new List<int>();
         // Sin squared lies between 0 and 1, so the count stays between ObstacleCount_Min and
         // ObstacleCount_Min + ObstacleCount_Max.
-        int  count = Mathf.RoundToInt(GameDefine.ObstacleCount_Min+ Mathf.Pow(Mathf.Sin(lineCount / GameDefine.BuildCycleRate * 3.1415926f), 2)*GameDefine.ObstacleCount_Max);
+        int  count = Mathf.RoundToInt(GameDefine.ObstacleCount_Min+ Mathf.Pow(Mathf.Sin(lineCount / GameDefine.BuildCycleRate * Mathf.PI), 2)*GameDefine.ObstacleCount_Max);
   
         for (int i = 0; i < count; i++)
             types.Add(1);

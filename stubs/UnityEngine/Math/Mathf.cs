@@ -6,6 +6,7 @@ namespace UnityEngine
     /// <summary>Float math helpers. Angles in the *Angle helpers are in degrees.</summary>
     public static class Mathf
     {
+        public const float PI = (float)Math.PI;
         public const float Infinity = float.PositiveInfinity;
 
         public static float Abs(float f)
