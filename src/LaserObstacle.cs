@@ -18,7 +18,7 @@ public class LaserObstacle : AEntity
     }
 
     /// <summary> 重置 </summary>
-    public void ResetTranform()
+    public void ResetTransform()
     {
         // Box centred on the axis at this z depth, 26.5 wide, 33.5 high and 1 deep; its half
         // extents match the 13.25 and 16.75 divisors below.

@@ -175,11 +175,11 @@ public class Weapen : MonoBehaviour
 	/// 武器初始化
 	/// </summary>
 	/// <param name="_atk">_atk.</param>
-	/// <param name="_Speed">_ speed.</param>
-	public void WeaponInit(int _atk,float _Speed)
+	/// <param name="_rpm">_rpm.</param>
+	public void WeaponInit(int _atk,float _rpm)
 	{
 		bulletATK = _atk;
-		rpm = _Speed;
+		rpm = _rpm;
     }
     float timedealy;
     private void Update()
